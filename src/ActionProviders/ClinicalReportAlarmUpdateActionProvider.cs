@@ -1,0 +1,12 @@
+using SyriTec.DataViewer.Web.Shared.Models;
+using Breezer.Web.UI.AutoPages.ActionProviders;
+
+namespace SyriTec.DataViewer.Web.UI.ActionProviders;
+
+/// <summary>
+/// Provides <see cref="UIAction{TContext}"/> actions for <see cref="UpdateModelActionContext{TModel}"/>
+/// for <see cref="ClinicalReportAlarmEditRetrieveModel"/>
+/// </summary>
+public class ClinicalReportAlarmUpdateActionProvider : BaseClinicalReportAlarmUpdateActionProvider
+{
+}

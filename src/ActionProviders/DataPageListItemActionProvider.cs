@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SyriTec.DataViewer.Web.Shared.Models;
+using SyriTec.DataViewer.Web.UI.Pages;
+using Breezer.Utilities;
+using Breezer.DependencyInjection;
+using Breezer.Web.UI.AutoPages.ActionProviders;
+using Breezer.Web.UI.AutoPages.ActionProviders.Helpers;
+using Breezer.Web.Shared.WebEntity.Config;
+
+namespace SyriTec.DataViewer.Web.UI.ActionProviders;
+
+/// <summary>
+/// Supplies the per-row actions on the data page list, unchanged from the shared list item helper.
+/// </summary>
+public abstract class BaseDataPageListItemActionProvider : ActionProvider<ListItemModelActionContext<DataPageListModel>>
+{
+    /// <summary>
+    /// The update model in the type arguments gives row actions the shape used when changing a data
+    /// page.
+    /// </summary>
+    [Inject]
+    public required AutoListItemActionHelper<DataPageWebEntityConfig, DataPageListModel, DataPageUpdateModel, AutoDataPageListPage> AutoActionHelper { protected get; init; }
+
+    /// <summary>
+    /// The row context is not read, so every data page row shows the same actions.
+    /// </summary>
+    public override Task<List<UIAction<ListItemModelActionContext<DataPageListModel>>>> GetActions(ListItemModelActionContext<DataPageListModel> context)
+    {
+        var actions = AutoActionHelper.GetActions();
+
+        return Task.FromResult(actions);
+    }
+}
+
+public class DataPageListItemActionProvider : BaseDataPageListItemActionProvider
+{
+}

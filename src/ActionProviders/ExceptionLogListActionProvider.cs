@@ -1,0 +1,12 @@
+using SyriTec.DataViewer.Web.Shared.Models;
+using Breezer.Web.UI.AutoPages.ActionProviders;
+
+namespace SyriTec.DataViewer.Web.UI.ActionProviders;
+
+/// <summary>
+/// Provides <see cref="UIAction{TContext}"/> actions for <see cref="ListActionContext{TModel}"/>
+/// for <see cref="ExceptionLogListModel"/>
+/// </summary>
+public class ExceptionLogListActionProvider : BaseExceptionLogListActionProvider
+{
+}

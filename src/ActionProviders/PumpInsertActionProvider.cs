@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SyriTec.DataViewer.Web.Shared.Models;
+using Breezer.Web.UI.AutoPages.ActionProviders;
+using Breezer.Web.UI.AutoPages.ActionProviders.Helpers;
+using Breezer.Utilities;
+using Breezer.DependencyInjection;
+using Breezer.Web.Shared.WebEntity.Config;
+
+namespace SyriTec.DataViewer.Web.UI.ActionProviders;
+
+/// <summary>
+/// Supplies the actions for the pump create page, unchanged from the shared insert helper.
+/// </summary>
+public abstract class BasePumpInsertActionProvider : ActionProvider<InsertModelActionContext<PumpEditRetrieveModel>>
+{
+    /// <summary>
+    /// Create reuses the edit retrieve model for the form and the update model as the payload type.
+    /// </summary>
+    [Inject]
+    public required AutoInsertActionHelper<PumpWebEntityConfig, PumpEditRetrieveModel, PumpUpdateModel> AutoActionHelper { protected get; init; }
+
+    /// <summary>
+    /// The context is unused, so the same create actions are returned every time.
+    /// </summary>
+    public override Task<List<UIAction<InsertModelActionContext<PumpEditRetrieveModel>>>> GetActions(InsertModelActionContext<PumpEditRetrieveModel> context)
+    {
+        var actions = this.AutoActionHelper.GetActions();
+
+        return Task.FromResult(actions);
+    }
+}
+
+public class PumpInsertActionProvider : BasePumpInsertActionProvider
+{
+}

@@ -1,0 +1,29 @@
+#nullable enable
+
+namespace SyriTec.DataViewer.Web.UI.Pages.Admin.ConfigPages;
+
+/// <summary>
+/// <see cref="ComponentBase"/> for rendering <see cref="SyritecListPage{TListModel,TFilterModel}"/> 
+/// targeting the <see cref="ClinicalReportAlarmListModel"/> model type.
+/// <br/>
+/// A <see cref="RouteAttribute"/> attribute is applied to configure the component's route
+/// to '/syritec/settings/reportalarms'.
+/// </summary>
+[Route("/syritec/settings/reportalarms")]
+[Layout(typeof(AdminPageLayout))]
+[Authorize]
+public class ClinicalReportAlarmListPage : ComponentBase
+{
+	/// <summary>
+	/// Same generic list page as the other settings pages, typed to report alarm list and filter
+	/// models.
+	/// </summary>
+	protected override void BuildRenderTree(RenderTreeBuilder __builder)
+	{
+		// Swapping either type argument changes which report alarm records and filters the page
+		// works with.
+		__builder.OpenComponent<SyritecListPage<SyriTec.DataViewer.Web.Shared.Models.ClinicalReportAlarmListModel, SyriTec.DataViewer.Web.Shared.Models.ClinicalReportAlarmFilterModel>>(0);
+		__builder.AddAttribute(1, "LargeTitle", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
+		__builder.CloseComponent();
+	}
+}

@@ -1,0 +1,29 @@
+#nullable enable
+
+namespace SyriTec.DataViewer.Web.UI.Pages.Admin.ConfigPages;
+
+/// <summary>
+/// <see cref="ComponentBase"/> for rendering <see cref="SyritecListPage{TListModel,TFilterModel}"/> 
+/// targeting the <see cref="DataSeriesListModel"/> model type.
+/// <br/>
+/// A <see cref="RouteAttribute"/> attribute is applied to configure the component's route
+/// to '/syritec/settings/dataseries'.
+/// </summary>
+[Route("/syritec/settings/dataseries")]
+[Layout(typeof(AdminPageLayout))]
+[Authorize]
+public class DataSeriesConfigPage : ComponentBase
+{
+	/// <summary>
+	/// Same generic list page as the other settings pages, typed to data series list and filter
+	/// models.
+	/// </summary>
+	protected override void BuildRenderTree(RenderTreeBuilder __builder)
+	{
+		// Swapping either type argument changes which data series records and filters the page
+		// works with.
+		__builder.OpenComponent<SyritecListPage<SyriTec.DataViewer.Web.Shared.Models.DataSeriesListModel, SyriTec.DataViewer.Web.Shared.Models.DataSeriesFilterModel>>(0);
+		__builder.AddAttribute(1, "LargeTitle", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
+		__builder.CloseComponent();
+	}
+}

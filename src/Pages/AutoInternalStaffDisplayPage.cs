@@ -1,0 +1,13 @@
+using SyriTec.DataViewer.Web.Shared.Models;
+using Breezer.Web.UI.AutoPages.DisplayPage;
+using Microsoft.AspNetCore.Components;
+
+namespace SyriTec.DataViewer.Web.UI.Pages;
+
+/// <summary>
+/// Uses the base display layout unchanged; only the page identifier is set.
+/// </summary>
+[Route("/InternalStaff/display/{id:guid}")]
+public class AutoInternalStaffDisplayPage : AutoEntityModelDisplayPage<InternalStaffModel> {
+	protected override string AutoPageIdentifier => "InternalStaff";
+}

@@ -1,0 +1,4 @@
+namespace SyriTec.DataViewer.Web.UI.Pages;
+public class PatientPageNavigator : BasePatientPageNavigator {
+	public override string GetListPageUrl() => "/Patient";
+}

@@ -1,0 +1,4 @@
+namespace SyriTec.DataViewer.Web.UI.Pages;
+public class PracticePageNavigator : BasePracticePageNavigator {
+	public override string GetListPageUrl() => "/Practice";
+}

@@ -1,0 +1,16 @@
+using SyriTec.DataViewer.Web.Shared.Models;
+using Breezer.Web.Shared.Models.Ordering;
+using System.ComponentModel;
+
+namespace SyriTec.DataViewer.Web.UI.Services.SyritecDefaultListOrderProviders;
+
+/// <summary>
+/// Internal staff list by last name, A to Z, by default.
+/// </summary>
+public class InternalStaffDefaultListOrderProvider : ISyritecDefaultListOrderProvider<InternalStaffModel>
+{
+    public OrderInfoModel GetDefaultOrder()
+    {
+        return new OrderInfoModel("LastName", ListSortDirection.Ascending);
+    }
+}
