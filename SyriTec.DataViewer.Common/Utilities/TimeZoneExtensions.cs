@@ -1,0 +1,26 @@
+using NodaTime;
+
+namespace SyriTec.DataViewer.Common.Utilities;
+
+public static class TimeZoneExtensions
+{
+    /// <summary>
+    /// Reads the wall-clock value as a time in <paramref name="fromZone"/> (UTC when null) and
+    /// returns the wall-clock time of the same instant in <paramref name="toZone"/> (UTC when null).
+    /// A local time that falls in a gap is moved forward, and an ambiguous one takes the earlier
+    /// offset.
+    /// </summary>
+    public static DateTime ToTimeZone(this DateTime value, DateTimeZone toZone, DateTimeZone? fromZone = null)
+    {
+        toZone ??= DateTimeZone.Utc;
+        fromZone ??= DateTimeZone.Utc;
+        var instant = LocalDateTime.FromDateTime(value).InZoneLeniently(fromZone).ToInstant();
+        var local = instant.InZone(toZone).LocalDateTime.ToDateTimeUnspecified();
+        return DateTime.SpecifyKind(local, toZone == DateTimeZone.Utc ? DateTimeKind.Utc : DateTimeKind.Unspecified);
+    }
+
+    public static DateTime? ToTimeZone(this DateTime? value, DateTimeZone toZone, DateTimeZone? fromZone = null)
+    {
+        return value?.ToTimeZone(toZone, fromZone);
+    }
+}
