@@ -35,10 +35,9 @@ public abstract class BaseGraphPlotter
 	[Parameter] public bool IsMobile { get; set; } = false;
 
 	/// <summary>
-	/// On mobile there is no hover, so the overlay also shows whenever the crosshair mode is not
-	/// Off.
+	/// On mobile there is no hover, so the overlay also shows once a selection has begun.
 	/// </summary>
-	public bool ShowOverlay => isMouseOver || (IsMobile && GraphSelectState.State != GraphSelectState.CrossHairState.Off);
+	public bool ShowOverlay => isMouseOver || (IsMobile && GraphSelectState.State != GraphSelectState.SelectState.SelectingFirst);
 
 	/// <summary>
 	/// Derived classes must set this; WheelChanged calls it without a null check.

@@ -113,7 +113,7 @@ public class GraphSelectState
 		// Only a non-drag release with the left button, or no button, counts as a click. The mouse
 		// state is updated afterwards so the drag check above still sees the press position.
 		if (!mouse.IsDragging(position))
-			if (button == MouseButton.Left || button == MouseButton.None)
+			if (button == MouseButton.Left || button == MouseButton.Unknown)
 				TransitionState(position.x, date);
 
 		mouse.Up(button);

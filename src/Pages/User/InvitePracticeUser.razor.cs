@@ -64,13 +64,23 @@ public partial class InvitePracticeUser : BaseInvitePage<PracticeUserInviteEditM
 					{
 						// Binds the picker to InviteModel.Practice; the message beneath shows
 						// validator errors for that property.
-						__TypeInference.CreateEditorFor_0<SM.PracticeSummaryModel>(__builder3, 12, 13, InviteModel.Practice, 14, EventCallback.Factory.Create<SM.PracticeSummaryModel>((object)this, EventCallback.Factory.CreateInferred<SM.PracticeSummaryModel>((object)this, __value => InviteModel.Practice = __value, InviteModel.Practice)), 15, () => InviteModel.Practice);
+						__builder3.OpenComponent<EditorFor<SM.PracticeSummaryModel>>(12);
+						__builder3.AddAttribute(13, "Value", InviteModel.Practice);
+						__builder3.AddAttribute(14, "ValueChanged", EventCallback.Factory.Create<SM.PracticeSummaryModel>((object)this, EventCallback.Factory.CreateInferred<SM.PracticeSummaryModel>((object)this, __value => InviteModel.Practice = __value, InviteModel.Practice)));
+						__builder3.AddAttribute(15, "ValueExpression", (Expression<Func<SM.PracticeSummaryModel>>)(() => InviteModel.Practice));
+						__builder3.CloseComponent();
 						__builder3.AddMarkupContent(16, "\r\n\t\t\t\t\t");
-						__TypeInference.CreateValidationMessage_1<SM.PracticeSummaryModel>(__builder3, 17, 18, () => InviteModel.Practice);
+						__builder3.OpenComponent<ValidationMessage<SM.PracticeSummaryModel>>(17);
+						__builder3.AddAttribute(18, "For", (Expression<Func<SM.PracticeSummaryModel>>)(() => InviteModel.Practice));
+						__builder3.CloseComponent();
 					}));
 					__builder2.CloseComponent();
 				}
-				__TypeInference.CreateInviteModelBaseEditor_2<PracticeUserInviteEditModel>(__builder2, 19, 20, InviteModel, 21, EventCallback.Factory.Create<PracticeUserInviteEditModel>((object)this, EventCallback.Factory.CreateInferred<PracticeUserInviteEditModel>((object)this, __value => InviteModel = __value, InviteModel)), 22, () => InviteModel);
+				__builder2.OpenComponent<InviteModelBaseEditor<PracticeUserInviteEditModel>>(19);
+				__builder2.AddAttribute(20, "Value", InviteModel);
+				__builder2.AddAttribute(21, "ValueChanged", EventCallback.Factory.Create<PracticeUserInviteEditModel>((object)this, EventCallback.Factory.CreateInferred<PracticeUserInviteEditModel>((object)this, __value => InviteModel = __value, InviteModel)));
+				__builder2.AddAttribute(22, "ValueExpression", (Expression<Func<PracticeUserInviteEditModel>>)(() => InviteModel));
+				__builder2.CloseComponent();
 				__builder2.AddMarkupContent(23, "\r\n\r\n\t\t\t");
 				__builder2.AddMarkupContent(24, "<button class=\"button confirm\" type=\"submit\" b-b0xacrnpjg>Send Invite</button>");
 			}));

@@ -46,7 +46,11 @@ public partial class InviteSyritecUser :BaseInvitePage<UserInviteModel>
 				__builder2.AddMarkupContent(8, "\r\n\t\t\t");
 				// Two-way binding: the editor can replace InviteModel as a whole, and the setter
 				// writes it back to this page.
-				__TypeInference.CreateInviteModelBaseEditor_0<UserInviteModel>(__builder2, 9, 10, InviteModel, 11, EventCallback.Factory.Create<UserInviteModel>((object)this, EventCallback.Factory.CreateInferred<UserInviteModel>((object)this, __value => InviteModel = __value, InviteModel)), 12, () => InviteModel);
+				__builder2.OpenComponent<InviteModelBaseEditor<UserInviteModel>>(9);
+				__builder2.AddAttribute(10, "Value", InviteModel);
+				__builder2.AddAttribute(11, "ValueChanged", EventCallback.Factory.Create<UserInviteModel>((object)this, EventCallback.Factory.CreateInferred<UserInviteModel>((object)this, __value => InviteModel = __value, InviteModel)));
+				__builder2.AddAttribute(12, "ValueExpression", (Expression<Func<UserInviteModel>>)(() => InviteModel));
+				__builder2.CloseComponent();
 				__builder2.AddMarkupContent(13, "\r\n\t\t\t");
 				__builder2.AddMarkupContent(14, "<button class=\"button confirm\" type=\"submit\" b-og17eevym6>Send Invite</button>");
 			}));

@@ -11,7 +11,6 @@ using NodaTime.Extensions;
 namespace SyriTec.DataViewer.Web.UI.Pages.Controller.QuickGrapher
 {
     [Authorize]
-    [Layout(typeof(QuickGrapherLayout))]
     [Route("/QuickGrapher/{ControllerId:guid}/Trends/")]
     public partial class Trends : BaseControllerPage
     {

@@ -1,3 +1,4 @@
+// Stand-in for the Breezer framework (not served): the web entity description contract.
 namespace Breezer.Web.Shared.Config;
 
 /// <summary>

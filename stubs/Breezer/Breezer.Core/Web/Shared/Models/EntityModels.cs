@@ -1,3 +1,4 @@
+// Stand-in for the Breezer framework (not served): entity model contracts and the list row wrapper.
 namespace Breezer.Web.Shared.Models;
 
 /// <summary>A row of an entity list. Every list, display and edit model carries its entity's id.</summary>

@@ -1,3 +1,4 @@
+// Stand-in for the Breezer framework (not served): shared ordering, filtering, paging, document and user models.
 using System.ComponentModel;
 
 namespace Breezer.Web.Shared.Models.Ordering

@@ -1,3 +1,4 @@
+// Stand-in for the Breezer framework (not served): the CRUD service contracts the API clients implement.
 using Breezer.Web.Shared.Models;
 using Breezer.Web.Shared.Models.Filtering;
 using Breezer.Web.Shared.Models.Ordering;
