@@ -1,4 +1,5 @@
 using NodaTime;
+using SyriTec.DataViewer.Common.BulkDataResultModels;
 
 namespace SyriTec.DataViewer.Common.Utilities;
 
@@ -22,5 +23,15 @@ public static class TimeZoneExtensions
     public static DateTime? ToTimeZone(this DateTime? value, DateTimeZone toZone, DateTimeZone? fromZone = null)
     {
         return value?.ToTimeZone(toZone, fromZone);
+    }
+
+    /// <summary>Both ends converted as by <see cref="ToTimeZone(DateTime, DateTimeZone, DateTimeZone?)"/>; a new object.</summary>
+    public static DateRangeInfo ToTimeZone(this DateRangeInfo value, DateTimeZone toZone, DateTimeZone? fromZone = null)
+    {
+        return new DateRangeInfo
+        {
+            StartDate = value.StartDate.ToTimeZone(toZone, fromZone),
+            EndDate = value.EndDate.ToTimeZone(toZone, fromZone),
+        };
     }
 }

@@ -1,0 +1,7 @@
+namespace SyriTec.DataViewer.Common.Enums;
+
+public enum Theme
+{
+    Light,
+    Dark,
+}

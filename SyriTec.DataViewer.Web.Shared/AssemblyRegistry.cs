@@ -1,0 +1,12 @@
+using Breezer.AssemblyProbing;
+
+namespace SyriTec.DataViewer.Web.Shared;
+
+public class AssemblyRegistry : BaseAssemblyRegistry
+{
+    protected override void BuildAssemblyList()
+    {
+        AddUniqueFrom<Common.AssemblyRegistry>();
+        SetHostAssembly(typeof(AssemblyRegistry).Assembly);
+    }
+}
