@@ -1,3 +1,4 @@
+using SyriTec.DataViewer.Web.Shared.Models.Controllers;
 using Breezer.Web.Shared.Models;
 using Breezer.Web.Shared.Models.Filtering;
 using SyriTec.DataViewer.Common.Enums;
@@ -25,8 +26,14 @@ public class EventSummaryModel
     public override string ToString() => Name;
 }
 
+/// <summary>Events of one controller within a time window (both ends optional).</summary>
 public class EventFilterModel : KeywordsFilterModel
 {
+    public ControllerModel? Controller { get; set; }
+
+    public DateTime? StartDate { get; set; }
+
+    public DateTime? EndDate { get; set; }
 }
 
 /// <summary>A server-side failure, e.g. an uploaded file that could not be read.</summary>

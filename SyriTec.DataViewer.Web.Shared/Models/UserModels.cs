@@ -81,7 +81,7 @@ public class InternalStaffFilterModel : KeywordsFilterModel
 }
 
 /// <summary>Another user's editable details (names and role).</summary>
-public class UserEditRetrieveModel
+public class UserEditRetrieveModel : IEntityEditRetrieveModel
 {
     public Guid Id { get; set; }
 

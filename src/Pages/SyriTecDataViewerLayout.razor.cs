@@ -195,7 +195,7 @@ public class SyriTecDataViewerLayout : LayoutComponentBase, IDisposable
 	public async void OnThemeChanged(object? sender, Theme theme)
 	{
 		// Only Theme.dark adds the class. Any other theme value removes it.
-		if (theme == Theme.dark)
+		if (theme == Theme.Dark)
 			await _jsRuntime.InvokeVoidAsync("eval", $"document.body.classList.add(\"{darkClassName}\")");
 		else
 			await _jsRuntime.InvokeVoidAsync("eval", $"document.body.classList.remove(\"{darkClassName}\")");

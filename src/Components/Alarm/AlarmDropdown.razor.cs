@@ -41,7 +41,7 @@ public class AlarmDropdown : ComponentBase
         builder.AddAttribute(1, "b-xssdckxjmc");
 
         // Sections follow enum declaration order, not the order alarms arrive in.
-        foreach (var priority in Enum.GetValues<AlarmPriority>())
+        foreach (var priority in Enum.GetValues<AlarmPriority>().Distinct())
         {
             // Priorities with no alarms get no section at all rather than an empty one.
             if (!AlarmsByPriority.ContainsKey(priority))

@@ -79,7 +79,7 @@ public class AlarmEventList : ComponentBase
             headerBuilder.OpenElement(4, "alarm-priority-select");
             headerBuilder.AddAttribute(5, "b-oz04anfyad");
 
-            foreach (var priority in Enum.GetValues<AlarmPriority>())
+            foreach (var priority in Enum.GetValues<AlarmPriority>().Distinct())
             {
                 // Users outside Syritec get no toggle for the Internal priority; this
                 // dereferences _userContext, which must be loaded by then.

@@ -332,7 +332,7 @@ public class ClinicalReportCreateModalEditor : ComponentBase, IDisposable
 	private void OnTimeZoneChanged(object? sender, EventArgs e)
 	{
 		// Convert Times to new Zone
-		Model = Model.ToTimeZone(zone: CascadingReportTimeZoneState.TimeZone, prevZone: CascadingReportTimeZoneState.PreviousTimeZone);
+		Model = Model.ToTimeZone(timeZone: CascadingReportTimeZoneState.TimeZone, previousTimeZone: CascadingReportTimeZoneState.PreviousTimeZone);
 		Model.ReportTimeZoneState = CascadingReportTimeZoneState.ReportTimeZoneState;
 
 		StateHasChanged();

@@ -1,0 +1,18 @@
+using SyriTec.DataViewer.Plotting.Layout;
+
+namespace SyriTec.DataViewer.Plotting;
+
+/// <summary>Heights (px) the UI gives a series plot and its data area; see <see cref="PlotLayout"/>.</summary>
+public static class SyritecPlotterLayoutConstants
+{
+    public static double GetTotalHeight(bool isMobile, bool compact) => (isMobile, compact) switch
+    {
+        (false, false) => PlotLayout.Height,
+        (false, true) => PlotLayout.CompactHeight,
+        (true, false) => PlotLayout.MobileHeight,
+        (true, true) => PlotLayout.MobileCompactHeight,
+    };
+
+    public static double GetDrawingSurfaceHeight(bool isMobile, bool compact) =>
+        GetTotalHeight(isMobile, compact) - PlotLayout.TopPadding - PlotLayout.GetBottomAxisHeight(isMobile);
+}
