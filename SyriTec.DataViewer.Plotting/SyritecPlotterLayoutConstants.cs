@@ -13,6 +13,6 @@ public static class SyritecPlotterLayoutConstants
         (true, true) => PlotLayout.MobileCompactHeight,
     };
 
-    public static double GetDrawingSurfaceHeight(bool isMobile, bool compact) =>
-        GetTotalHeight(isMobile, compact) - PlotLayout.TopPadding - PlotLayout.GetBottomAxisHeight(isMobile);
+    public static int GetDrawingSurfaceHeight(bool isMobile, bool compact) =>
+        (int)(GetTotalHeight(isMobile, compact) - PlotLayout.TopPadding - PlotLayout.GetBottomAxisHeight(isMobile));
 }

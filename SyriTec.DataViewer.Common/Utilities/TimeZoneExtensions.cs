@@ -34,4 +34,11 @@ public static class TimeZoneExtensions
             EndDate = value.EndDate.ToTimeZone(toZone, fromZone),
         };
     }
+
+    /// <summary>The zone's id with its offset from UTC now, e.g. "Australia/Sydney (UTC+10:00)".</summary>
+    public static string DisplayString(this DateTimeZone zone)
+    {
+        var offset = zone.GetUtcOffset(SystemClock.Instance.GetCurrentInstant());
+        return $"{zone.Id} (UTC{offset:m})";
+    }
 }

@@ -10,6 +10,7 @@ using SyriTec.DataViewer.Web.Shared.Models.Controllers;
 using Breezer.DependencyInjection;
 using Breezer.Web.UI.AutoPages.ActionProviders;
 using Microsoft.AspNetCore.Components;
+using InjectAttribute = Breezer.DependencyInjection.InjectAttribute;
 
 namespace SyriTec.DataViewer.Web.UI.ActionProviders;
 

@@ -8,6 +8,7 @@ using Breezer.Web.Shared.Models.Ordering;
 using Breezer.Web.Shared.Models.Paging;
 using SyriTec.DataViewer.Web.Shared.Models;
 using SyriTec.DataViewer.Web.Shared.Services;
+using Breezer.Web.Shared.Models;
 
 namespace SyriTec.DataViewer.Web.UI.ApiClient
 {

@@ -1,3 +1,8 @@
+using SyriTec.DataViewer.Common.ClinicalReportDataResultModels;
+using SyriTec.DataViewer.Web.UI.Pages.Report;
+using NodaTime;
+using SyriTec.DataViewer.Common.Utilities;
+
 namespace SyriTec.DataViewer.Web.UI.Mapping;
 
 /// <summary>

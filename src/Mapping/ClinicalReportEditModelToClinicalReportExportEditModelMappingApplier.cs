@@ -1,3 +1,8 @@
+using SyriTec.DataViewer.Web.UI.Pages.Report;
+using NodaTime;
+using SyriTec.DataViewer.Common.Utilities;
+using SyriTec.DataViewer.Common.Models;
+
 namespace SyriTec.DataViewer.Web.UI.Mapping;
 
 public class ClinicalReportEditModelToClinicalReportExportEditModelMappingApplier:

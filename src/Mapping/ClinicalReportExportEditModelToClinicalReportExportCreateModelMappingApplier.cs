@@ -1,3 +1,6 @@
+using SyriTec.DataViewer.Common.ClinicalReportDataResultModels;
+using SyriTec.DataViewer.Web.UI.Pages.Report;
+
 namespace SyriTec.DataViewer.Web.UI.Mapping;
 
 public class ClinicalReportExportEditModelToClinicalReportExportCreateModelMappingApplier:

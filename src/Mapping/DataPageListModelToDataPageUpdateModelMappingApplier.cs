@@ -1,3 +1,5 @@
+using SyriTec.DataViewer.Web.Shared.Models;
+
 namespace SyriTec.DataViewer.Web.UI.Mapping;
 
 public class DataPageListModelToDataPageUpdateModelMappingApplier:

@@ -5,7 +5,6 @@ using Breezer.Web.UI.Services.DataSource;
 using Breezer.Web.ApiClient.ControllerCalls;
 using Breezer.Web.ApiClient;
 using SyriTec.DataViewer.Web.UI.Components;
-using SyriTec.DataViewer.Web.UI.Providers.Patient;
 using SyriTec.DataViewer.Web.UI.Components.Users;
 using Blazored.Modal;
 using Microsoft.AspNetCore.Authorization;
@@ -17,7 +16,6 @@ using Breezer.Web.UI.Components;
 using Breezer.Web.UI.Components.Forms;
 using Breezer.Web.UI.Utilities;
 using Breezer.Web.UI.Services.Config;
-using SyriTec.DataViewer.Web.UI.Providers.Practice;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace SyriTec.DataViewer.Web.UI.Pages;

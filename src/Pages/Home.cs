@@ -6,8 +6,6 @@ using SyriTec.DataViewer.Web.Shared.Authorization.WebEntityRelationshipHandlers;
 using SyriTec.DataViewer.Web.Shared.Controllers;
 using SyriTec.DataViewer.Web.Shared.Models.Authentication;
 using SyriTec.DataViewer.Web.Shared.Models.User.Updates;
-using SyriTec.DataViewer.Web.UI.Components.BreezerOverrides.Authentication;
-using SyriTec.DataViewer.Web.UI.Components.StaticAssets;
 using SyriTec.DataViewer.Web.UI.Services.SyritecDefaultListOrderProviders;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

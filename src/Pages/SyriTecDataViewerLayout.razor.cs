@@ -18,6 +18,7 @@ using SyriTec.DataViewer.Web.Shared;
 using Breezer.Common.Avatars;
 using System.Text.Json;
 using SyriTec.DataViewer.Common.Enums;
+using SyriTec.DataViewer.Web.UI.Layout;
 
 namespace SyriTec.DataViewer.Web.UI.Pages;
 

@@ -2,6 +2,7 @@ using SyriTec.DataViewer.Common.ClinicalReportDataResultModels;
 using SyriTec.DataViewer.Common.Enums;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components;
 
 namespace SyriTec.DataViewer.Web.UI.Components.Alarm;
 

@@ -5,6 +5,7 @@ using SyriTec.DataViewer.Web.UI.Services;
 using Breezer.Web.UI.Components;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components;
 
 namespace SyriTec.DataViewer.Web.UI.Components.Alarm;
 

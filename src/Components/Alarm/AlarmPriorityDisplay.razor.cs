@@ -3,6 +3,7 @@ using SyriTec.DataViewer.Common.Utilities;
 using Breezer.Web.UI.Components.Forms.DisplayFor;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components;
 
 namespace SyriTec.DataViewer.Web.UI.Components.Alarm;
 

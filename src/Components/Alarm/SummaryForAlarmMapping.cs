@@ -11,7 +11,6 @@ using Breezer.Web.UI.Components.Modals;
 using Microsoft.AspNetCore.Components;
 using System.Runtime.CompilerServices;
 using Blazored.FluentValidation;
-using SyriTec.DataViewer.Web.UI.Components.Validators;
 using Breezer.Web.Shared.Enums;
 using Microsoft.AspNetCore.Authorization;
 

@@ -4,6 +4,7 @@ using Breezer.Web.UI.Components.Forms;
 using SyriTec.DataViewer.Web.Shared.Models;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components;
 
 namespace SyriTec.DataViewer.Web.UI.Components.ClinicalReport;
 

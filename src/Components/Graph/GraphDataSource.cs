@@ -4,8 +4,6 @@ using SyriTec.DataViewer.Common.ClinicalReportDataResultModels;
 using SyriTec.DataViewer.Common.ClinicalReportResultModels;
 using SyriTec.DataViewer.Common.Utilities;
 using SyriTec.DataViewer.Web.Shared.Services;
-using SyriTec.DataViewer.Web.UI.Authorization;
-using SyriTec.DataViewer.Web.UI.Components.SelectReport;
 using SyriTec.DataViewer.Web.UI.Utilities;
 using Breezer.DependencyInjection;
 using Breezer.Mapping;

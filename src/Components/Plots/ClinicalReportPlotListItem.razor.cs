@@ -6,6 +6,7 @@ using Breezer.Utilities;
 using Breezer.Web.Shared.Models;
 using Breezer.Web.UI.AutoPages.ListPage;
 using SyriTec.DataViewer.Web.Shared.Models;
+using Breezer.Web.UI.Components.Forms.SummaryFor;
 
 namespace SyriTec.DataViewer.Web.UI.Components.Plots;
 

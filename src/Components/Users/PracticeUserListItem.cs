@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Breezer.Web.UI.Components.Forms.SummaryFor;
 
 namespace SyriTec.DataViewer.Web.UI.Components.Users;
 

@@ -25,7 +25,6 @@ using FluentValidation;
 using System.Threading.Tasks;
 using Breezer.Web.UI.Components.Dialogs.MessageBox;
 using Breezer.Web.UI.Components.Forms.EditorFor;
-using SyriTec.DataViewer.Web.UI.Extensions;
 using SyriTec.DataViewer.Web.UI.ApiClient;
 using SyriTec.DataViewer.Web.UI.Components;
 using SyriTec.DataViewer.Web.UI.Services.TimeZone;

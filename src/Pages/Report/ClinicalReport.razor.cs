@@ -11,7 +11,6 @@ using Blazored.Modal.Services;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using TimeZone = SyriTec.DataViewer.Web.UI.Services.TimeZone.TimeZone;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.Report;
 

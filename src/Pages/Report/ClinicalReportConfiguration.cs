@@ -13,6 +13,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
 using NodaTime;
+using SyriTec.DataViewer.Common.Enums;
 
 [Authorize]
 public class ClinicalReportConfiguration : ComponentBase

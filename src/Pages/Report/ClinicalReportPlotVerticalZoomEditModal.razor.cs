@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using ValidationMessageStore = Microsoft.AspNetCore.Components.Forms.ValidationMessageStore;
+using Breezer.Web.UI.Components.Forms.EditorFor;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.Report;
 

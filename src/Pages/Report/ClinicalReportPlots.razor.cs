@@ -1,10 +1,7 @@
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using SyriTec.DataViewer.Web.UI.Models.Plot;
-using SyriTec.DataViewer.Web.UI.RecordPlotter.RecordPlotters;
 using SyriTec.DataViewer.Web.UI.Components.Plots;
-using SyriTec.DataViewer.Web.UI.Components.Inputs;
 using Blazored.Modal.Services;
 using Blazored.Modal;
 using BlazorPro.BlazorSize;

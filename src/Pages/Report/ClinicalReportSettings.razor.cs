@@ -45,7 +45,7 @@ public class ClinicalReportSettings : ComponentBase
 	{
 		// The time is converted to the report's time zone, not the viewer's. A setting with no
 		// recorded change shows "Default".
-		return setting.LastChange?.ToTimeZone(CascadingReportTimeZoneState.TimeZone)?.ToSyritecStringFormat() ?? "Default";
+		return setting.LastChange?.ToTimeZone(CascadingReportTimeZoneState.TimeZone).ToSyritecStringFormat() ?? "Default";
 	}
 
 	protected override void BuildRenderTree(RenderTreeBuilder builder)

@@ -9,6 +9,8 @@ using SM = SyriTec.DataViewer.Web.Shared.Models;
 using SyriTec.DataViewer.Web.UI.Pages.Organization;
 using SyriTec.DataViewer.Web.Shared.Models.Invite;
 using Breezer.Mapping;
+using Breezer.Web.UI.Components.Forms.EditorFor;
+using System.Linq.Expressions;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.User;
 

@@ -4,7 +4,6 @@ using SyriTec.DataViewer.Common.Utilities;
 using SyriTec.DataViewer.Plotting.Layout;
 using SyriTec.DataViewer.Web.UI.Models;
 using SyriTec.DataViewer.Web.UI.Services;
-using SyriTec.DataViewer.Web.UI.States;
 using SyriTec.DataViewer.Web.Shared.Models;
 using Blazored.Modal;
 using Blazored.Modal.Services;

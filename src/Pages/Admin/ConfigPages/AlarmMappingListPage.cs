@@ -1,4 +1,7 @@
 #nullable enable
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.Admin.ConfigPages;
 

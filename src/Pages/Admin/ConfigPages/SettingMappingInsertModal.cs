@@ -2,6 +2,8 @@ using SyriTec.DataViewer.Web.Shared.Services;
 using Blazored.Modal.Services;
 using Breezer.DependencyInjection;
 using Breezer.Web.UI.Components.Dialogs.MessageBox;
+using SyriTec.DataViewer.Web.Shared.Models;
+using SyriTec.DataViewer.Web.UI.Pages.InsertUpdateModals;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.Admin.ConfigPages;
 

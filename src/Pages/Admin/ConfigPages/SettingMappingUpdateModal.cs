@@ -1,6 +1,8 @@
 using SyriTec.DataViewer.Web.Shared.Services;
 using Blazored.Modal.Services;
 using Microsoft.AspNetCore.Components;
+using SyriTec.DataViewer.Web.Shared.Models;
+using SyriTec.DataViewer.Web.UI.Pages.InsertUpdateModals;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.Admin.ConfigPages;
 

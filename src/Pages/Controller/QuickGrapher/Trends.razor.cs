@@ -2,11 +2,11 @@ using SyriTec.DataViewer.Common.Extensions;
 using SyriTec.DataViewer.Common.Models;
 using SyriTec.DataViewer.Web.Shared.Models;
 using SyriTec.DataViewer.Web.Shared.Services;
-using SyriTec.DataViewer.Web.UI.AppStart.Routing;
 using SyriTec.DataViewer.Web.UI.Components.Trends;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using NodaTime.Extensions;
+using SyriTec.DataViewer.Common.Enums;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.Controller.QuickGrapher
 {

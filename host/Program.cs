@@ -1,0 +1,3 @@
+using SyriTec.DataViewer.Web.Host;
+
+DataViewerHost.Build(args).Run();
