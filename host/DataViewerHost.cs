@@ -15,7 +15,6 @@ public static class DataViewerHost
     /// <summary>The services the UI needs; tests call this too.</summary>
     public static void AddServices(IServiceCollection services, IConfiguration configuration)
     {
-        services.AddRazorComponents().AddInteractiveServerComponents();
         services.AddBreezerSignIn(configuration);
         services.AddBreezer(configuration, UIAssembly);
 
@@ -41,6 +40,7 @@ public static class DataViewerHost
         // Singletons of the UI (the user-context cache) hold scoped API clients.
         builder.Host.UseDefaultServiceProvider(o => { o.ValidateScopes = false; o.ValidateOnBuild = false; });
         configure?.Invoke(builder);
+        builder.Services.AddRazorComponents().AddInteractiveServerComponents();
         AddServices(builder.Services, builder.Configuration);
 
         var app = builder.Build();

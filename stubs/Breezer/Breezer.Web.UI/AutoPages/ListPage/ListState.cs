@@ -165,11 +165,11 @@ internal static class ListPageLayout
             .ToList();
         foreach (var provider in _orderProviders)
         {
-            object service;
-            try { service = services.GetService(provider.MakeGenericType(typeof(TListModel))); }
+            Type closed;
+            try { closed = provider.MakeGenericType(typeof(TListModel)); }
             catch (ArgumentException) { continue; }
-            if (service != null)
-                return (OrderInfoModel)provider.GetMethod("GetDefaultOrder", Type.EmptyTypes)!.Invoke(service, null);
+            if (services.GetService(closed) is { } service)
+                return (OrderInfoModel)closed.GetMethod("GetDefaultOrder", Type.EmptyTypes)!.Invoke(service, null);
         }
         return null;
     }

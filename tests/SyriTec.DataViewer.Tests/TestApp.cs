@@ -1,0 +1,74 @@
+using Bunit;
+using Bunit.TestDoubles;
+using Breezer.DependencyInjection;
+using Breezer.Networking.HttpClients;
+using DataViewerApi;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using SyriTec.DataViewer.Web.Host;
+
+namespace SyriTec.DataViewer.Tests;
+
+/// <summary>
+/// The program as the host joins it: the API stand-in in-process, and bUnit with the host's
+/// service wiring, signed in as the API's seeded staff admin unless another user is named.
+/// </summary>
+public sealed class TestApp : IAsyncDisposable
+{
+    public const string AdminEmail = "admin@syritec.local";
+
+    private TestApp(WebApplication api, BunitContext ui)
+    {
+        Api = api;
+        Ui = ui;
+    }
+
+    public WebApplication Api { get; }
+
+    public BunitContext Ui { get; }
+
+    public Store Store => Api.Services.GetRequiredService<Store>();
+
+    public static async Task<TestApp> Start(string email = AdminEmail)
+    {
+        var api = DataViewerApiApp.Build([], b =>
+        {
+            b.WebHost.UseTestServer();
+            b.Configuration["Seed:Email"] = AdminEmail;
+        });
+        await api.StartAsync();
+
+        var ui = new BunitContext();
+        ui.JSInterop.Mode = JSRuntimeMode.Loose;
+        var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
+        {
+            ["Api:BaseAddress"] = "http://localhost/",
+            ["UIHost:BaseAddress"] = "http://localhost/",
+            ["SignIn:Email"] = email,
+        }).Build();
+        ui.Services.AddSingleton<IConfiguration>(configuration);
+        DataViewerHost.AddServices(ui.Services, configuration);
+        ui.Services.AddHttpClient<ApiHttpClient>().ConfigurePrimaryHttpMessageHandler(() => api.GetTestServer().CreateHandler());
+        ui.AddAuthorization().SetAuthorized(email);
+        ((IServiceProvider)ui.Services).RunBreezerSetup();
+        return new TestApp(api, ui);
+    }
+
+    /// <summary>Runs <paramref name="change"/> on the API's store under its lock.</summary>
+    public T Seed<T>(Func<Store, T> change)
+    {
+        lock (Store.Gate)
+        {
+            return change(Store);
+        }
+    }
+
+    public async ValueTask DisposeAsync()
+    {
+        await Ui.DisposeAsync();
+        await Api.DisposeAsync();
+    }
+}
