@@ -371,8 +371,6 @@ public class ClinicalReportCreateModalEditor : ComponentBase, IDisposable
 			_error = true;
 			_loading = false;
 			StateHasChanged();
-			// The error view is shown first, then the exception is rethrown to the caller.
-			throw;
 		}
 	}
 

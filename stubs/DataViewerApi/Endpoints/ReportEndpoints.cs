@@ -11,7 +11,16 @@ public static class ReportEndpoints
         report.Post("GetData", c =>
         {
             var model = c.Body<ClinicalReportCreateModel>();
-            return ReportBuilder.Build(c, model.PatientId, model.ControllerId, model.StartAt, model.EndAt);
+            try
+            {
+                return ReportBuilder.Build(c, model.PatientId, model.ControllerId, model.StartAt, model.EndAt);
+            }
+            catch (ApiException e)
+            {
+                // The report dialog sends its users to the exception log for the reason.
+                c.S.Log("ClinicalReport.GetData", $"The report could not be created: {e.Message}", $"Patient {model.PatientId}, controller {model.ControllerId}, {model.StartAt:O} to {model.EndAt:O}");
+                throw;
+            }
         });
         report.Get("GetParameters", c =>
         {
