@@ -88,9 +88,20 @@ namespace Breezer.Web.UI.Interop.Utilities
             }
         }
 
-        /// <summary>Runs <paramref name="body"/> for every item, at most <paramref name="degreeOfParallelism"/> at a time.</summary>
-        public static Task ForEachAsync<T>(this IEnumerable<T> items, int degreeOfParallelism, Func<T, Task> body) =>
-            Parallel.ForEachAsync(items, new ParallelOptions { MaxDegreeOfParallelism = Math.Max(1, degreeOfParallelism) }, async (item, _) => await body(item));
+        /// <summary>
+        /// Runs <paramref name="body"/> for every item, at most <paramref name="degreeOfParallelism"/> at a time,
+        /// on the caller's synchronization context (a component's dispatcher), so bodies may re-render.
+        /// </summary>
+        public static async Task ForEachAsync<T>(this IEnumerable<T> items, int degreeOfParallelism, Func<T, Task> body)
+        {
+            using var gate = new SemaphoreSlim(Math.Max(1, degreeOfParallelism));
+            await Task.WhenAll(items.Select(async item =>
+            {
+                await gate.WaitAsync();
+                try { await body(item); }
+                finally { gate.Release(); }
+            }));
+        }
 
         // The element's own renderer knows its runtime; otherwise the one given to Init.
         private static IJSRuntime RuntimeFor(ElementReference element) =>

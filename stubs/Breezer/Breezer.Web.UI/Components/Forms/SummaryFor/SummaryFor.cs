@@ -13,6 +13,14 @@ public class SummaryFor<TValue> : BreezerComponentBase
     {
         if (RenderOverride(builder))
             return;
+        if (Value is not null && Nullable.GetUnderlyingType(typeof(TValue)) is { } inner)
+        {
+            // A set nullable value is summarised as its underlying type, so the application's summary for it applies.
+            builder.OpenComponent(5, typeof(SummaryFor<>).MakeGenericType(inner));
+            builder.AddComponentParameter(6, nameof(Value), Value);
+            builder.CloseComponent();
+            return;
+        }
         builder.OpenElement(0, "summary-for");
         if (Value is bool flag)
         {
