@@ -1,6 +1,7 @@
 // Stand-in for Blazored.Modal (not served here): the modal host; renders its content plus every open modal.
 using Blazored.Modal.Services;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace Blazored.Modal;
@@ -84,9 +85,23 @@ public class CascadingBlazoredModal : ComponentBase, IDisposable
         b.AddComponentParameter(31, "IsFixed", true);
         b.AddComponentParameter(32, "ChildContent", (RenderFragment)(c =>
         {
-            c.OpenComponent(0, modal.ComponentType);
-            foreach (var p in modal.Parameters)
-                c.AddComponentParameter(1, p.Key, p.Value);
+            // A failure inside the dialog (e.g. a save the server refused) shows its message in the
+            // dialog instead of ending the user's session.
+            c.OpenComponent<ErrorBoundary>(0);
+            c.AddComponentParameter(1, "ChildContent", (RenderFragment)(d =>
+            {
+                d.OpenComponent(0, modal.ComponentType);
+                foreach (var p in modal.Parameters)
+                    d.AddComponentParameter(1, p.Key, p.Value);
+                d.CloseComponent();
+            }));
+            c.AddComponentParameter(2, "ErrorContent", (RenderFragment<Exception>)(ex => e =>
+            {
+                e.OpenElement(0, "p");
+                e.AddAttribute(1, "class", "blazored-modal-error");
+                e.AddContent(2, ex.Message);
+                e.CloseElement();
+            }));
             c.CloseComponent();
         }));
         b.CloseComponent();
