@@ -110,6 +110,7 @@ public class ClinicalReportParameterEditRetrieveModel : IEntityEditRetrieveModel
 
     public TrendDisplayType? DisplayType { get; set; }
 
+    [Range(0, 10), Display(Name = "Precision")]
     public int? DisplayPrecision { get; set; }
 }
 
@@ -157,17 +158,17 @@ public class ClinicalReportPlotListModel : IEntityListModel
 
     public string Name { get; set; }
 
-    [Display(Name = "Order")]
-    public int DisplayOrder { get; set; }
-
-    [Display(Name = "Series")]
-    public int ContainedSeries { get; set; }
-
     [Display(Name = "Primary")]
     public bool IsPrimary { get; set; }
 
     [Display(Name = "Syritec Only")]
     public bool IsSyritecOnly { get; set; }
+
+    [Display(Name = "Order")]
+    public int DisplayOrder { get; set; }
+
+    [Display(Name = "Series")]
+    public int ContainedSeries { get; set; }
 }
 
 /// <summary>A report plot with its series, saved in one call.</summary>
@@ -215,14 +216,14 @@ public class ClinicalReportSettingListModel : IEntityListModel
 
     public string Name { get; set; }
 
-    [Display(Name = "Order")]
-    public int DisplayOrder { get; set; }
-
     [Display(Name = "In Summary")]
     public bool IncludeInSummary { get; set; }
 
     [Display(Name = "Syritec Only")]
     public bool SyritecOnly { get; set; }
+
+    [Display(Name = "Order")]
+    public int DisplayOrder { get; set; }
 }
 
 public class ClinicalReportSettingEditRetrieveModel : IEntityEditRetrieveModel

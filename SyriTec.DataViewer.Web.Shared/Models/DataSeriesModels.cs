@@ -12,11 +12,11 @@ public class DataSeriesListModel : IEntityListModel
 
     public string Name { get; set; }
 
-    [Display(Name = "Short Name")]
-    public string ShortName { get; set; }
-
     [Display(Name = "Display Name")]
     public string DisplayName { get; set; }
+
+    [Display(Name = "Short Name")]
+    public string ShortName { get; set; }
 
     public string Units { get; set; }
 
@@ -25,6 +25,8 @@ public class DataSeriesListModel : IEntityListModel
     [Display(Name = "Included In Reports")]
     public bool IncludedInReports { get; set; }
 
+    /// <summary>Read by the delete action; the list row shows no column for it.</summary>
+    [ScaffoldColumn(false)]
     public bool CanDelete { get; set; }
 }
 

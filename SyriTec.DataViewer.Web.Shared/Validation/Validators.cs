@@ -1,6 +1,7 @@
 using FluentValidation;
 using SyriTec.DataViewer.Common.Models;
 using SyriTec.DataViewer.Web.Shared.Models;
+using SyriTec.DataViewer.Web.Shared.Models.Admin;
 using SyriTec.DataViewer.Web.Shared.Models.Controllers;
 using SyriTec.DataViewer.Web.Shared.Models.Invite;
 
@@ -73,5 +74,14 @@ public class DataPlotSeriesValidator : AbstractValidator<DataPlotSeriesModel>
         RuleFor(m => m.ShortName).MaximumLength(30);
         RuleFor(m => m.Series).NotNull().WithMessage("Please select a data series.");
         RuleFor(m => m.Precision).InclusiveBetween(0, 10);
+    }
+}
+
+public class DataPlotSeriesEditRetrieveValidator : AbstractValidator<DataPlotSeriesEditRetrieveModel>
+{
+    public DataPlotSeriesEditRetrieveValidator()
+    {
+        RuleFor(m => m.MaxPlotLimit).GreaterThan(m => m.MinPlotLimit).When(m => m.MinPlotLimit is not null && m.MaxPlotLimit is not null)
+            .WithName("Max Plot Limit").WithMessage("Max Plot Limit must be above Min Plot Limit.");
     }
 }

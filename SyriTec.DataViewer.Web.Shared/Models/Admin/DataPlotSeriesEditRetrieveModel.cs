@@ -35,5 +35,6 @@ public class DataPlotSeriesEditRetrieveModel : IEntityEditRetrieveModel, IDataSe
 
     public TrendDisplayType? DisplayType { get; set; }
 
+    [Range(0, 10), Display(Name = "Precision")]
     public int? DisplayPrecision { get; set; }
 }

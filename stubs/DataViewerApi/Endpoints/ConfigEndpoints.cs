@@ -169,12 +169,10 @@ public static class ConfigEndpoints
     private static bool NameInUse(Store s, string? name, Guid? except) =>
         !string.IsNullOrWhiteSpace(name) && s.SettingMappings.Any(m => m.Id != except && string.Equals(m.SettingName, name.Trim(), StringComparison.OrdinalIgnoreCase));
 
+    /// <summary>Names need not be unique: the unit form has no way to show a refusal.</summary>
     private static StandardUnitRow SaveUnit(Ctx c, StandardUnitRow row, StandardUnitEditModel model)
     {
-        var name = Lists.Required(model.Name, "Name is required.");
-        if (c.S.StandardUnits.Any(u => u != row && string.Equals(u.Name, name, StringComparison.OrdinalIgnoreCase)))
-            throw new ApiException(409, $"The unit '{name}' already exists.");
-        row.Name = name;
+        row.Name = Lists.Required(model.Name, "Name is required.");
         return row;
     }
 

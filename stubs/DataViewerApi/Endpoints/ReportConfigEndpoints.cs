@@ -3,6 +3,7 @@ using SyriTec.DataViewer.Common.Enums;
 using SyriTec.DataViewer.Common.Models;
 using SyriTec.DataViewer.Web.Shared.Models;
 using SyriTec.DataViewer.Web.Shared.Models.Admin;
+using SyriTec.DataViewer.Web.Shared.Validation;
 
 namespace DataViewerApi;
 
@@ -97,6 +98,8 @@ public static class ReportConfigEndpoints
         return null;
     }
 
+    private static readonly DataPlotSeriesEditRetrieveValidator SeriesRule = new();
+
     private static int NextOrder(IEnumerable<int> orders) => orders.DefaultIfEmpty(0).Max() + 1;
 
     private static Guid SeriesId(Store s, DataSeriesSummaryModel? series) =>
@@ -155,8 +158,8 @@ public static class ReportConfigEndpoints
             DisplayName = Blank(x.DisplayName), DisplayShortName = Blank(x.DisplayShortName), DisplayUnits = Blank(x.DisplayUnits),
             DisplayType = x.DisplayType, DisplayPrecision = x.DisplayPrecision,
         }).ToList();
-        if (series.Any(x => x.MinPlotLimit >= x.MaxPlotLimit))
-            throw new ApiException(400, "A series' minimum plot limit must be below its maximum.");
+        if ((m.DataPlotSeries ?? new()).Select(x => SeriesRule.Validate(x)).FirstOrDefault(r => !r.IsValid) is { } invalid)
+            throw new ApiException(400, invalid.Errors[0].ErrorMessage);
         (row.Name, row.DisplayOrder, row.IsPrimary, row.IsSyritecOnly, row.Series) = (name, m.DisplayOrder, m.IsPrimary, m.IsSyritecOnly, series);
         return row;
     }
