@@ -52,6 +52,7 @@ public sealed class TestApp : IAsyncDisposable
         ui.Services.AddSingleton<IConfiguration>(configuration);
         DataViewerHost.AddServices(ui.Services, configuration);
         ui.Services.AddHttpClient<ApiHttpClient>().ConfigurePrimaryHttpMessageHandler(() => api.GetTestServer().CreateHandler());
+        ui.Services.AddHttpClient<UIHostHttpClient>().ConfigurePrimaryHttpMessageHandler(() => new WwwRoot());
         ui.AddAuthorization().SetAuthorized(email);
         ((IServiceProvider)ui.Services).RunBreezerSetup();
         return new TestApp(api, ui);
@@ -63,6 +64,20 @@ public sealed class TestApp : IAsyncDisposable
         lock (Store.Gate)
         {
             return change(Store);
+        }
+    }
+
+    /// <summary>The UI host's own static files (e.g. the icon list), served from src/wwwroot.</summary>
+    private sealed class WwwRoot : HttpMessageHandler
+    {
+        private static readonly string Root = Path.Combine(AppContext.BaseDirectory, "../../../../../src/wwwroot");
+
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            var file = Path.Combine(Root, request.RequestUri!.AbsolutePath.TrimStart('/'));
+            return Task.FromResult(File.Exists(file)
+                ? new HttpResponseMessage(System.Net.HttpStatusCode.OK) { Content = new ByteArrayContent(File.ReadAllBytes(file)) }
+                : new HttpResponseMessage(System.Net.HttpStatusCode.NotFound));
         }
     }
 
