@@ -10,6 +10,11 @@ public class PatientListModel : IEntityListModel
     public Guid Id { get; set; }
 
     public string Identifier { get; set; }
+
+    [PracticeUserHidden]
+    public PracticeSummaryModel? Practice { get; set; }
+
+    public ControllerModel? Controller { get; set; }
 }
 
 public class PatientDisplayModel : IEntityDisplayModel

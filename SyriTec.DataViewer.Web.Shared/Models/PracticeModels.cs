@@ -10,6 +10,7 @@ public class PracticeListModel : IEntityListModel
 
     public string Name { get; set; }
 
+    [ScaffoldColumn(false)]
     public bool CanDelete { get; set; }
 }
 

@@ -35,7 +35,7 @@ public class SyritecListItemProperties<TListModel> : ListItemProperties<TListMod
             // A property is skipped only when it carries PracticeUserHiddenAttribute and the user
             // context has a PracticeUser; everyone else sees every property.
             if (!(Attribute.IsDefined(item, typeof(DataViewer.Web.Shared.Models.PracticeUserHiddenAttribute))
-            && _userContext.PracticeUser != null))
+            && _userContext?.PracticeUser != null))
             {
                 var propertyMetadata = _propertyComponentMetadataProvider.GetPropertyComponentMetadata(item);
 

@@ -34,7 +34,7 @@ public class SyritecListItems<TListModel> : ListItems<TListModel> where TListMod
     /// </summary>
     private int GetPropertyCount()
     {
-        return _userContext.PracticeUser == null
+        return _userContext?.PracticeUser == null
             ? ListItemPropertyProvider.ListItemPropertyCount
             : ListItemPropertyProvider.ListItemProperties().Where(o =>
                  !Attribute.IsDefined(o, typeof(DataViewer.Web.Shared.Models.PracticeUserHiddenAttribute))).Count();

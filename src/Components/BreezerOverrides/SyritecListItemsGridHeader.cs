@@ -30,7 +30,7 @@ public class SyritecListItemsGridHeader<TListModel> : ListItemsGridHeader<TListM
             // Must stay identical to the filter in the list item properties override, otherwise
             // headers and cells fall out of step for practice users.
             if (!(Attribute.IsDefined(item, typeof(DataViewer.Web.Shared.Models.PracticeUserHiddenAttribute))
-            && _userContext.PracticeUser != null))
+            && _userContext?.PracticeUser != null))
             {
                 __builder.OpenComponent<global::Breezer.Web.UI.AutoPages.ListPage.ListItemsGridHeaderProperty<TListModel>>(1);
                 __builder.AddAttribute(2, "Property", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Reflection.PropertyInfo>(item));

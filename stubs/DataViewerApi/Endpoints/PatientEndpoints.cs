@@ -11,7 +11,10 @@ public static class PatientEndpoints
     {
         var g = api.MapGroup("Patient");
         g.MapSelections(c => Visible(c).Select(c.S.PatientSummary), "Identifier");
-        g.MapList<PatientListModel, PatientFilterModel>(c => Visible(c).Select(p => new PatientListModel { Id = p.Id, Identifier = p.Identifier }), null, "Identifier");
+        g.MapList<PatientListModel, PatientFilterModel>(c => Visible(c).Select(p => new PatientListModel
+        {
+            Id = p.Id, Identifier = p.Identifier, Practice = c.S.PracticeSummary(p.PracticeId), Controller = c.S.ControllerModel(p.ControllerId),
+        }), null, "Identifier");
         g.Get("display", c =>
         {
             var p = Find(c, c.Q<Guid>("id"));

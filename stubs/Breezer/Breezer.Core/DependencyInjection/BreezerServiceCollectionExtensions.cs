@@ -107,6 +107,16 @@ public static class BreezerServiceCollectionExtensions
                 services.AddScoped(type);
             }
         }
+
+        // A plain class (parameterless, nothing injected) that some probed type [Inject]s by its own type.
+        foreach (var wanted in AssemblyProvider.GetTypes().SelectMany(BreezerInjector.GetInjectProperties).Select(p => p.PropertyType).ToList())
+        {
+            if (wanted is { IsClass: true, IsAbstract: false, ContainsGenericParameters: false } && AssemblyProvider.IndexOf(wanted.Assembly) >= 0
+                && wanted.Assembly != typeof(BreezerInjector).Assembly && !typeof(IComponent).IsAssignableFrom(wanted) && registered.Add(wanted))
+            {
+                services.AddScoped(wanted);
+            }
+        }
     }
 
     private static bool IsServiceClass(Type type)
