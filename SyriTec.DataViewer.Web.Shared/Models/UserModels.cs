@@ -24,13 +24,17 @@ public class BaseUserModel
     public string Email { get; set; }
 
     [Display(Name = "Admin")]
-    public bool IsAdmin { get; set; }
+    public virtual bool IsAdmin { get; set; }
 }
 
 public class PracticeUserModel : BaseUserModel, IEntityListModel, IEntityDisplayModel
 {
     /// <summary>False until the invite is accepted.</summary>
     public bool Active { get; set; }
+
+    /// <summary>Declared again so that its column follows Active, as the practice user list draws it.</summary>
+    [Display(Name = "Admin")]
+    public override bool IsAdmin { get; set; }
 
     [Display(Name = "Upload Only")]
     public bool UploadOnly { get; set; }

@@ -1,6 +1,7 @@
-// Stand-in for Breezer.Web.UI (not served here): a trigger that opens a popup; a click outside closes it.
+// Stand-in for Breezer.Web.UI (not served here): a trigger that opens a popup; a click outside, or a navigation, closes it.
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;
 
 namespace Breezer.Web.UI.Popup;
@@ -19,8 +20,10 @@ public enum PopupTriggerType
     Hover
 }
 
-public class PopupControl : ComponentBase
+public class PopupControl : ComponentBase, IDisposable
 {
+    [Inject] private NavigationManager Navigation { get; set; }
+
     [Parameter] public PopupPosition? Position { get; set; }
 
     [Parameter] public PopupTriggerType TriggerType { get; set; }
@@ -38,6 +41,12 @@ public class PopupControl : ComponentBase
     public void Close() => SetOpen(false);
 
     public void Toggle() => SetOpen(!IsOpen);
+
+    protected override void OnInitialized() => Navigation.LocationChanged += OnLocationChanged;
+
+    private void OnLocationChanged(object sender, LocationChangedEventArgs e) => InvokeAsync(Close);
+
+    public void Dispose() => Navigation.LocationChanged -= OnLocationChanged;
 
     private void SetOpen(bool open)
     {

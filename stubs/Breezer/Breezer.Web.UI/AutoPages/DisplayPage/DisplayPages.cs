@@ -128,6 +128,7 @@ public class DisplayPage<TDisplayModel> : ComponentBase
 }
 
 /// <summary>Base of the generated display pages: route <c>/{Entity}/display/{id}</c>.</summary>
+[Microsoft.AspNetCore.Authorization.Authorize]
 public abstract class AutoEntityModelDisplayPage<TDisplayModel> : ComponentBase
 {
     [Parameter] public Guid Id { get; set; }

@@ -23,6 +23,7 @@ namespace Breezer.Web.UI.AutoPages.EditPage;
 /// Shared by the insert and update pages. The update model type comes from the web entity config whose Identifier
 /// is <see cref="AutoPageIdentifier"/>; the edit model is mapped to it with BreezerMapper before saving.
 /// </summary>
+[Microsoft.AspNetCore.Authorization.Authorize]
 public abstract class AutoEntityModelEditPage<TEditModel, TContext> : ComponentBase
 {
     private static readonly MethodInfo SaveAsMethod = typeof(AutoEntityModelEditPage<TEditModel, TContext>).GetMethod(nameof(SaveAs), BindingFlags.NonPublic | BindingFlags.Instance)!;

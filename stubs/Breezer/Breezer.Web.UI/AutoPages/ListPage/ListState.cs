@@ -84,6 +84,7 @@ public class ListPage<TListModel, TFilterModel> : ComponentBase where TFilterMod
 }
 
 /// <summary>Base of the generated list pages; the subclass assigns <see cref="_config"/> in OnInitialized.</summary>
+[Microsoft.AspNetCore.Authorization.Authorize]
 public abstract class AutoEntityModelListPage<TListModel, TFilterModel> : ComponentBase where TFilterModel : new()
 {
     protected ListPageConfig _config;
