@@ -108,10 +108,11 @@ public static class BreezerServiceCollectionExtensions
             }
         }
 
-        // A plain class (parameterless, nothing injected) that some probed type [Inject]s by its own type.
+        // A plain class (parameterless, nothing injected, not generic: those come from open registrations)
+        // that some probed type [Inject]s by its own type.
         foreach (var wanted in AssemblyProvider.GetTypes().SelectMany(BreezerInjector.GetInjectProperties).Select(p => p.PropertyType).ToList())
         {
-            if (wanted is { IsClass: true, IsAbstract: false, ContainsGenericParameters: false } && AssemblyProvider.IndexOf(wanted.Assembly) >= 0
+            if (wanted is { IsClass: true, IsAbstract: false, IsGenericType: false } && AssemblyProvider.IndexOf(wanted.Assembly) >= 0
                 && wanted.Assembly != typeof(BreezerInjector).Assembly && !typeof(IComponent).IsAssignableFrom(wanted) && registered.Add(wanted))
             {
                 services.AddScoped(wanted);
