@@ -41,8 +41,12 @@ public class ShellUserJobTests
 
         layout.WaitForAssertion(() => Assert.Equal(links, string.Join("|", layout.FindAll(".account-dropdown a").Select(a => a.TextContent))), Wait);
         Assert.Equal("Sam Smith", layout.Find(".user-card name").TextContent);
+        var navigation = app.Ui.Services.GetRequiredService<NavigationManager>();
+        layout.InvokeAsync(() => navigation.NavigateTo("/user/settings"));
+        layout.WaitForAssertion(() => Assert.Empty(layout.FindAll("popup-content")), Wait);
+        Click(layout, "header user-avatar");
         Click(layout, "button.sign-out");
-        Assert.EndsWith("/authentication/logout", app.Ui.Services.GetRequiredService<NavigationManager>().Uri);
+        Assert.EndsWith("/authentication/logout", navigation.Uri);
     }
 
     [Fact]
@@ -152,6 +156,8 @@ public class ShellUserJobTests
         });
         var page = Page<PracticeUserListPage>(app);
         page.WaitForAssertion(() => Assert.Equal(["Hal", "Kim", "Pat"], Names(page)), Wait);
+        Assert.Equal(["First Name", "Last Name", "Email", "Active", "Admin", "Upload Only", "Practice"],
+            page.FindAll("list-items-grid-header-property").Select(e => e.TextContent.Trim()));
         Assert.Equal(["Pat", "Partner", "pat@harbour.example", "No", "Yes", "No", "Harbour Clinic"],
             page.FindAll("list-item")[2].QuerySelectorAll("summary-for").Select(e => e.TextContent.Trim()));
 
