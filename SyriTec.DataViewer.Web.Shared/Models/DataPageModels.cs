@@ -85,7 +85,9 @@ public class DataPlotEditRetrieveModel : IEntityEditRetrieveModel
     [Required, StringLength(100)]
     public string Name { get; set; }
 
-    public Guid ParentPageId { get; set; }
+    /// <summary>Picked from the pages; maps to DataPlotUpdateModel.ParentPageId (the mapper takes its Id).</summary>
+    [Required, Display(Name = "Parent Page")]
+    public DataPageSummaryModel ParentPageId { get; set; }
 }
 
 public class DataPlotUpdateModel : IEntityUpdateModel

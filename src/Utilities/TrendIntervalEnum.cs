@@ -1,6 +1,6 @@
 namespace SyriTec.DataViewer.Web.UI.Utilities;
 
-/// <summary>Bucket size of a trend graph; see IntervalExtensions.ToTimeSpan.</summary>
+/// <summary>Width of the window a trend graph shows (GraphActions); see IntervalExtensions.ToTimeSpan.</summary>
 public enum TrendIntervalEnum
 {
 	Minute_5,

@@ -83,6 +83,8 @@ public class DataPageModal : ComponentBase
                 {
                     __builder3.OpenElement(29, "button");
                     __builder3.AddAttribute(30, "class", "button delete");
+                    // Not a submit button: submitting too would save the page while it is deleted.
+                    __builder3.AddAttribute(30, "type", "button");
                     __builder3.AddAttribute(31, "loading", loading);
                     __builder3.AddAttribute(32, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, DeleteDataPage));
                     __builder3.AddContent(33, "Delete");
@@ -98,9 +100,9 @@ public class DataPageModal : ComponentBase
     protected override Task OnInitializedAsync()
     {
         // Keeps an existing name and only fills in a default for a new page; the page type is
-        // always set to Trends, even when editing.
+        // always set to TrendData (the type the Trends page lists), even when editing.
         DataPageUpdateModel.Name = DataPageUpdateModel.Name ?? "New Data Page";
-        DataPageUpdateModel.PageType = Common.Enums.DataPageType.Trends;
+        DataPageUpdateModel.PageType = Common.Enums.DataPageType.TrendData;
         return base.OnInitializedAsync();
     }
     /// <summary>

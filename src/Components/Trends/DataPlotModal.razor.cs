@@ -111,6 +111,8 @@ public class DataPlotModal : ComponentBase
         {
             builder.OpenElement(9, "button");
             builder.AddAttribute(10, "class", "button delete");
+            // Not a submit button: submitting too would save the plot while it is deleted.
+            builder.AddAttribute(10, "type", "button");
             builder.AddAttribute(11, "loading", loading);
             builder.AddAttribute(12, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, DeleteDataPlot));
             builder.AddContent(13, "Delete");

@@ -39,7 +39,7 @@ public static class TrendPageEndpoints
             return Plots(c).Where(x => parents is not { Count: > 0 } || parents.Contains(x.PageId)).OrderBy(x => x.Order).Select(x => PlotModel(c.S, x));
         }, null, "Name");
         plots.Get("display", c => PlotModel(c.S, Plot(c, c.Q<Guid>("id"))));
-        plots.MapEditing<DataPlotRow, DataPlotEditRetrieveModel, DataPlotUpdateModel>(s => s.DataPlots, Plot, (_, x) => new DataPlotEditRetrieveModel { Id = x.Id, Name = x.Name, ParentPageId = x.PageId },
+        plots.MapEditing<DataPlotRow, DataPlotEditRetrieveModel, DataPlotUpdateModel>(s => s.DataPlots, Plot, (c, x) => new DataPlotEditRetrieveModel { Id = x.Id, Name = x.Name, ParentPageId = Lists.Copy<DataPageSummaryModel>(c.S.DataPages.Get(x.PageId, "data page")) },
             _ => new DataPlotEditRetrieveModel { Name = "" }, SavePlot, m => m.Id, Check, Check, Check, (c, plot) =>
             {
                 Editable(c, c.S.DataPages.Get(plot.PageId, "data page"));

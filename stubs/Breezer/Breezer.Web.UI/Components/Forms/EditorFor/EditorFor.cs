@@ -15,7 +15,8 @@ namespace Breezer.Web.UI.Components.Forms.EditorFor;
 /// <summary>
 /// Edits <typeparamref name="TValue"/>. A probed, non-[ExplicitOnly] application subclass closed over the type is
 /// rendered in its place; otherwise: text for strings, a switch for bool, number input, date editors, enum select,
-/// an entity picker for models that have an ISelectModelService, and one labelled editor per property for other models.
+/// an entity picker for models that have an ISelectModelService (but not for the form's own model), and one labelled
+/// editor per property for other models.
 /// </summary>
 public class EditorFor<TValue> : BreezerComponentBase
 {
@@ -90,7 +91,7 @@ public class EditorFor<TValue> : BreezerComponentBase
             RenderInput(builder, "number", "editor-for-number", Convert.ToString(Value, CultureInfo.InvariantCulture), ParseOrKeep);
         else if (ModelReflection.IsSimple(ValueType))
             RenderInput(builder, "text", "editor-for-text", Convert.ToString(Value, CultureInfo.InvariantCulture), ParseOrKeep);
-        else if (Services.GetService(typeof(ISelectModelService<TValue>)) != null)
+        else if (Services.GetService(typeof(ISelectModelService<TValue>)) != null && (Value is null || !ReferenceEquals(Value, CascadedEditContext?.Model)))
             RenderEntitySelect(builder);
         else if (!typeof(System.Collections.IEnumerable).IsAssignableFrom(ValueType))
             RenderModel(builder);
