@@ -2,6 +2,7 @@
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq.Expressions;
+using System.Reflection;
 using Breezer.Web.Shared.Models.Filtering;
 using Breezer.Web.Shared.Services.Crud;
 using Breezer.Web.UI.Components.Forms.EntitySelect;
@@ -9,18 +10,20 @@ using Breezer.Web.UI.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
 
 namespace Breezer.Web.UI.Components.Forms.EditorFor;
 
 /// <summary>
 /// Edits <typeparamref name="TValue"/>. A probed, non-[ExplicitOnly] application subclass closed over the type is
 /// rendered in its place; otherwise: text for strings, a switch for bool, number input, date editors, enum select,
-/// an entity picker for models that have an ISelectModelService (but not for the form's own model), and one labelled
-/// editor per property for other models.
+/// an entity picker for models that have an ISelectModelService (but not for the form's own model), a list editor for
+/// lists of enum values or of such models, and one labelled editor per property for other models.
 /// </summary>
 public class EditorFor<TValue> : BreezerComponentBase
 {
     private static readonly Type ValueType = Nullable.GetUnderlyingType(typeof(TValue)) ?? typeof(TValue);
+    private static readonly Type ListItemType = ValueType.IsGenericType && ValueType.GetGenericTypeDefinition() == typeof(List<>) ? ValueType.GetGenericArguments()[0] : null;
     private static int _counter;
     private FormFieldContext _formField;
     private string _cssClass;
@@ -93,8 +96,58 @@ public class EditorFor<TValue> : BreezerComponentBase
             RenderInput(builder, "text", "editor-for-text", Convert.ToString(Value, CultureInfo.InvariantCulture), ParseOrKeep);
         else if (Services.GetService(typeof(ISelectModelService<TValue>)) != null && (Value is null || !ReferenceEquals(Value, CascadedEditContext?.Model)))
             RenderEntitySelect(builder);
+        else if (ListItemType != null && (ListItemType.IsEnum || Services.GetService(typeof(ISelectModelService<>).MakeGenericType(ListItemType)) != null))
+            GetType().GetMethod(nameof(RenderList), BindingFlags.NonPublic | BindingFlags.Instance)!.MakeGenericMethod(ListItemType).Invoke(this, [builder]);
         else if (!typeof(System.Collections.IEnumerable).IsAssignableFrom(ValueType))
             RenderModel(builder);
+    }
+
+    /// <summary>A list of enum values or entities: each chosen one as a button that removes it, then a picker that adds one.</summary>
+    private void RenderList<T>(RenderTreeBuilder builder)
+    {
+        var items = Value as List<T> ?? new List<T>();
+        static object Key(T item) => item?.GetType().GetProperty("Id")?.GetValue(item) ?? item;
+        Task Set(IEnumerable<T> list) => HandleValueChanged((TValue)(object)list.ToList());
+        Task Add(T item) => item == null || items.Any(i => Equals(Key(i), Key(item))) ? Task.CompletedTask : Set(items.Append(item));
+        builder.OpenElement(0, "editor-for-list");
+        builder.AddAttribute(1, "class", CssClass);
+        foreach (var item in items)
+        {
+            builder.OpenElement(2, "button");
+            builder.AddAttribute(3, "type", "button");
+            builder.AddAttribute(4, "disabled", Disabled);
+            builder.AddAttribute(5, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Set(items.Where(i => !Equals(Key(i), Key(item))))));
+            builder.AddContent(6, (typeof(T).IsEnum ? ModelReflection.EnumText(item) : ModelReflection.DisplayText(item)) + " \u00d7");
+            builder.CloseElement();
+        }
+        if (typeof(T).IsEnum)
+        {
+            builder.OpenElement(7, "select");
+            builder.AddAttribute(8, "id", _inputId);
+            builder.AddAttribute(9, "disabled", Disabled);
+            builder.AddAttribute(10, "value", "");
+            builder.AddAttribute(11, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e =>
+                e.Value is string { Length: > 0 } v ? Add((T)Enum.Parse(typeof(T), v)) : Task.CompletedTask));
+            builder.AddMarkupContent(12, "<option value=\"\">Add…</option>");
+            foreach (var value in Enum.GetValues(typeof(T)).Cast<T>().Where(v => !items.Contains(v)))
+            {
+                builder.OpenElement(13, "option");
+                builder.AddAttribute(14, "value", value.ToString());
+                builder.AddContent(15, ModelReflection.EnumText(value));
+                builder.CloseElement();
+            }
+            builder.CloseElement();
+        }
+        else
+        {
+            builder.OpenComponent<SelectForEntityModel<T, KeywordsFilterModel>>(16);
+            builder.AddComponentParameter(17, "ValueChanged", EventCallback.Factory.Create<T>(this, Add));
+            builder.AddComponentParameter(18, "Disabled", Disabled);
+            builder.AddComponentParameter(19, "InputId", _inputId);
+            builder.AddComponentParameter(20, "EmptySelectedItemTemplate", (RenderFragment)(b => b.AddContent(0, "Add…")));
+            builder.CloseComponent();
+        }
+        builder.CloseElement();
     }
 
     private void RenderInput(RenderTreeBuilder builder, string type, string element, string text, Func<string, TValue> parse)
