@@ -8,9 +8,9 @@ public static class NavigationManagerExtensions
 {
     public static Guid? GetControllerContext(this NavigationManager nav)
     {
-        // Takes the segment after "controller/"; only values that parse as a Guid count, otherwise
-        // null.
-        Match match = Regex.Match(nav.Uri, @"controller\/([\w-]+)");
+        // Takes the segment after "controller/" or "QuickGrapher/" (any case); only values that
+        // parse as a Guid count, otherwise null.
+        Match match = Regex.Match(nav.Uri, @"(?i)(?:controller|QuickGrapher)\/([\w-]+)");
         if (match.Success && Guid.TryParse(match.Groups[1].Value, out Guid context))
             return context;
         return null;
