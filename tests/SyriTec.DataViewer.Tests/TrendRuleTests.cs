@@ -99,7 +99,7 @@ public class TrendRuleTests
     }
 
     [Fact]
-    public async Task ASelectedSpanIsZoomedInto()
+    public async Task HoverShowsValuesAndASelectedSpanIsZoomedInto()
     {
         await using var app = await TestApp.Start();
         var id = app.Seed(s =>
@@ -114,6 +114,16 @@ public class TrendRuleTests
         page.WaitForAssertion(() => Assert.True(source.Initialised && !source.IsLoading), Wait);
         var graph = page.Find(".graph-selector");
         var selection = page.FindComponent<SelectableGraph>().Instance.GraphSelectState;
+
+        // Hovering shows the values of the point under the pointer, to the plot series' precision.
+        graph.PointerEnter(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
+        graph.PointerMove(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
+        page.WaitForAssertion(() =>
+        {
+            var point = (TrendDataPoint)source.GetPoint(source.SeriesIds.Single(), selection.StartDate!.Value);
+            Assert.Equal($"{point.Min:F2} {point.Mean:F2} {point.Max:F2}", string.Join(' ', page.FindAll("graph-values parameter min, graph-values parameter mean, graph-values parameter max").Select(e => e.TextContent.Trim())));
+            Assert.InRange(point.Mean!.Value, 100, 250);
+        }, Wait);
 
         // Two clicks select a span (made again should a redraw that moves the axes drop it); its button zooms to it.
         page.WaitForAssertion(() =>
