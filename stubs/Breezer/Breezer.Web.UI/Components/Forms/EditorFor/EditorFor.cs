@@ -97,7 +97,7 @@ public class EditorFor<TValue> : BreezerComponentBase
         else if (Services.GetService(typeof(ISelectModelService<TValue>)) != null && (Value is null || !ReferenceEquals(Value, CascadedEditContext?.Model)))
             RenderEntitySelect(builder);
         else if (ListItemType != null && (ListItemType.IsEnum || Services.GetService(typeof(ISelectModelService<>).MakeGenericType(ListItemType)) != null))
-            GetType().GetMethod(nameof(RenderList), BindingFlags.NonPublic | BindingFlags.Instance)!.MakeGenericMethod(ListItemType).Invoke(this, [builder]);
+            typeof(EditorFor<TValue>).GetMethod(nameof(RenderList), BindingFlags.NonPublic | BindingFlags.Instance)!.MakeGenericMethod(ListItemType).Invoke(this, [builder]);
         else if (!typeof(System.Collections.IEnumerable).IsAssignableFrom(ValueType))
             RenderModel(builder);
     }
