@@ -140,7 +140,8 @@ public class DeviceJobTests
             return s.Controllers.Add(new ControllerRow { SerialNumber = "1004" });
         });
         var host = app.Ui.Render<SyritecCascadingBlazoredModal>(p => p.AddChildContent<AutoControllerListPage>());
-        host.WaitForAssertion(() => Assert.Contains("1004", host.Markup), Wait);
+        // Each row loads its actions on its own: wait for both, so the first Delete is row 1003's.
+        host.WaitForAssertion(() => Assert.Equal(2, host.FindAll("button").Count(b => b.TextContent.Trim() == "Delete")), Wait);
 
         Click(host, "Delete");
         host.WaitForAssertion(() => Assert.Contains("Enter '1003' to confirm deletion", host.Markup), Wait);

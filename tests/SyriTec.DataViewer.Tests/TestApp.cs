@@ -10,6 +10,9 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using SyriTec.DataViewer.Web.Host;
 
+// The tests share the machine's two cores with an in-process server each; run them one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SyriTec.DataViewer.Tests;
 
 /// <summary>
