@@ -4,7 +4,6 @@ using Breezer.Web.UI.Components.Forms;
 using Breezer.Web.UI.Components.Forms.EditorFor;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace SyriTec.DataViewer.Web.UI.Pages.Organization;
@@ -29,19 +28,11 @@ public class InviteModelBaseEditor<TModel> : EditorFor<TModel> where TModel : Us
 
     RenderFragment Field<T>(string label, T value, Action<T> setValue, Expression<Func<T>> valueExpression) => builder =>
     {
-        builder.OpenComponent<FormField>(0);
+        builder.OpenComponent<FormFieldFor<T>>(0);
         builder.AddAttribute(1, "Label", label);
-        builder.AddAttribute(2, "ChildContent", (RenderFragment)(field =>
-        {
-            field.OpenComponent<EditorFor<T>>(3);
-            field.AddAttribute(4, "Value", value);
-            field.AddAttribute(5, "ValueChanged", EventCallback.Factory.Create(this, setValue));
-            field.AddAttribute(6, "ValueExpression", valueExpression);
-            field.CloseComponent();
-            field.OpenComponent<ValidationMessage<T>>(7);
-            field.AddAttribute(8, "For", valueExpression);
-            field.CloseComponent();
-        }));
+        builder.AddAttribute(2, "Value", value);
+        builder.AddAttribute(3, "ValueChanged", EventCallback.Factory.Create(this, setValue));
+        builder.AddAttribute(4, "ValueExpression", valueExpression);
         builder.CloseComponent();
     };
 }
