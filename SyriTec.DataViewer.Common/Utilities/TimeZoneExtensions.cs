@@ -9,10 +9,11 @@ public static class TimeZoneExtensions
     /// Reads the wall-clock value as a time in <paramref name="fromZone"/> (UTC when null) and
     /// returns the wall-clock time of the same instant in <paramref name="toZone"/> (UTC when null).
     /// A local time that falls in a gap is moved forward, and an ambiguous one takes the earlier
-    /// offset.
+    /// offset. DateTime.MinValue and MaxValue (a bound not set) are returned as they are.
     /// </summary>
     public static DateTime ToTimeZone(this DateTime value, DateTimeZone toZone, DateTimeZone? fromZone = null)
     {
+        if (value == DateTime.MinValue || value == DateTime.MaxValue) return value;
         toZone ??= DateTimeZone.Utc;
         fromZone ??= DateTimeZone.Utc;
         var instant = LocalDateTime.FromDateTime(value).InZoneLeniently(fromZone).ToInstant();

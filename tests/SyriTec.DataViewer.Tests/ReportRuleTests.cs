@@ -72,6 +72,27 @@ public class ReportRuleTests
         host.WaitForAssertion(() => Assert.Contains("11:00 PM 23 Feb 2025 to 11:00 PM 2 Mar 2025", Text(host, "report-configuration")), Wait);
     }
 
+    [Fact]
+    public async Task ZoneWestOfUtcShiftsTheCreateDialogAndTheReport()
+    {
+        await using var app = await TestApp.Start();
+        var seeded = SeedReport(app);
+        app.Seed(s => s.Practices.Find(seeded.Practice)!.TimeZoneId = "America/Chicago");
+        var host = OpenReportPage(app);
+        string End() => host.Find(".blazored-modal input[type=date]").GetAttribute("value") + " " + host.Find(".blazored-modal input[type=time]").GetAttribute("value");
+
+        Pick(host, ".blazored-modal", "P-42");
+        // The last data is 2 Mar 23:00 UTC, 17:00 in Chicago (UTC-6).
+        host.WaitForAssertion(() => Assert.Equal("2025-03-02 17:00", End()), Wait);
+        Assert.Contains("America/Chicago", Text(host, ".blazored-modal .time-zone-selector"));
+        host.Find(".blazored-modal form").Submit();
+        host.WaitForAssertion(() => Assert.Contains("05:00 PM 1 Mar 2025 to 05:00 PM 2 Mar 2025", Text(host, "report-configuration")), Wait);
+
+        Pick(host, "report-configuration", "America/New_York");
+        host.WaitForAssertion(() => Assert.Contains("06:00 PM 1 Mar 2025 to 06:00 PM 2 Mar 2025", Text(host, "report-configuration")), Wait);
+        Assert.DoesNotContain("out of range", host.Markup);
+    }
+
     public static TheoryData<bool, bool, DateTime, DateTime, DateTime> CreateCases => new()
     {
         // Patient, end edited: 3 Mar 10:00 in Sydney (UTC+11) is 2 Mar 23:00 UTC; the start is a day before.
