@@ -173,16 +173,18 @@ public class DeviceJobTests
         var host = app.Ui.Render<SyritecCascadingBlazoredModal>(p => p.AddChildContent<AutoControllerDisplayPage>(c => c.Add(x => x.Id, id)));
 
         Click(host, "Download Raw Data");
-        host.WaitForAssertion(() => Assert.Equal("2025-03-02", host.FindAll("input[type=date]")[0].GetAttribute("value")), Wait);
+        host.WaitForAssertion(() => Assert.Equal("2025-03-02T01:00", host.FindAll("input[type=datetime-local]")[0].GetAttribute("value")), Wait);
         Assert.Contains("Australia/Sydney", host.Find(".blazored-modal").TextContent);
-        Assert.Equal("2025-03-03", host.FindAll("input[type=date]")[1].GetAttribute("value"));
-        host.FindAll("input[type=date]")[1].Change("2025-03-02");
+        Assert.Equal("2025-03-03T23:00", host.FindAll("input[type=datetime-local]")[1].GetAttribute("value"));
+        // The times typed are the times sent: from 02:00 leaves out the 01:00 row, to 22:00 the next day's 23:00 one.
+        host.FindAll("input[type=datetime-local]")[0].Change("2025-03-02T02:00");
+        host.FindAll("input[type=datetime-local]")[1].Change("2025-03-02T22:00");
         host.Find(".blazored-modal form").Submit();
 
         var navigation = app.Ui.Services.GetRequiredService<NavigationManager>();
         host.WaitForAssertion(() => Assert.Contains("access-ticket=", navigation.Uri), Wait);
         var file = await app.Api.GetTestServer().CreateClient().GetStringAsync(navigation.Uri);
-        Assert.Contains("2025-03-01T14:00:00Z,1", file);
+        Assert.DoesNotContain("2025-03-01T14:00:00Z,1", file);
         Assert.Contains("2025-03-02T10:00:00Z,2", file);
         Assert.DoesNotContain("2025-03-03T12:00:00Z,3", file);
     }

@@ -224,6 +224,7 @@ public class PracticePatientJobTests
         var patient = app.Seed(s =>
         {
             var p = s.Practices.Add(new PracticeRow { Name = "Harbour Clinic", TimeZoneId = "Europe/London" });
+            s.Practices.Add(new PracticeRow { Name = "Hill Surgery" });
             return s.Patients.Add(new PatientRow { Identifier = "P-1", PracticeId = p.Id, ImplantDate = new DateTime(2024, 3, 5) });
         });
         var page = Page<AutoPatientListPage>(app);
@@ -231,10 +232,14 @@ public class PracticePatientJobTests
         page.WaitForAssertion(() => Assert.Equal("2024-03-05", page.Find("[role=dialog] input[type=date]").GetAttribute("value")), Wait);
 
         Change(page, "[role=dialog] input[type=text]", "P-1A");
+        // A practice without a time zone: once the date's removal is confirmed, the form shows it gone.
+        Pick(page, "editor-for-practice-select .select-toggle", "Hill Surgery");
+        Click(page, "message-box button.confirm");
+        page.WaitForAssertion(() => Assert.Contains("Assigned Practice must have a Time Zone", page.Find("[role=dialog]").TextContent), Wait);
         Click(page, "[role=dialog] button[type=submit]");
 
         page.WaitForAssertion(() => Assert.Equal("P-1A", app.Seed(s => s.Patients.Get(patient.Id, "").Identifier)), Wait);
-        Assert.Equal(new DateTime(2024, 3, 5), app.Seed(s => s.Patients.Get(patient.Id, "").ImplantDate));
+        Assert.Null(app.Seed(s => s.Patients.Get(patient.Id, "").ImplantDate));
     }
 
     [Theory]

@@ -127,7 +127,8 @@ public class TrendJobTests
             return c.Id;
         });
 
-        var page = await QuickGrapher<DailyPlot>(app, id);
+        // Opened from its address (a reload): the layout takes the controller from it.
+        var page = await QuickGrapher<DailyPlot>(app, id, picked: false);
 
         page.WaitForAssertion(() => Assert.Equal(["Flow by day", "Pulse by day"], page.FindAll("graph-plotter[compact] h3").Select(h => h.TextContent)), Wait);
         page.WaitForAssertion(() => Assert.Equal(2, page.FindAll("graph-plotter img[src^='data:image/png']").Count), Wait);
@@ -205,12 +206,13 @@ public class TrendJobTests
 
     /// <summary>
     /// Renders <typeparamref name="TPage"/> for the controller (at /QuickGrapher/{id}/) inside the QuickGrapher layout,
-    /// in the modal host, with the controller picked as J24 leaves it.
+    /// in the modal host, with the controller picked as J24 leaves it (unless not <paramref name="picked"/>: the address opened directly).
     /// </summary>
-    internal static async Task<IRenderedComponent<SyritecCascadingBlazoredModal>> QuickGrapher<TPage>(TestApp app, Guid controllerId) where TPage : IComponent
+    internal static async Task<IRenderedComponent<SyritecCascadingBlazoredModal>> QuickGrapher<TPage>(TestApp app, Guid controllerId, bool picked = true) where TPage : IComponent
     {
         var context = app.Ui.Services.GetRequiredService<ControllerContext>();
-        await app.Ui.Renderer.Dispatcher.InvokeAsync(() => context.SetContext(controllerId));
+        if (picked)
+            await app.Ui.Renderer.Dispatcher.InvokeAsync(() => context.SetContext(controllerId));
         var navigation = app.Ui.Services.GetRequiredService<NavigationManager>();
         navigation.NavigateTo($"/QuickGrapher/{controllerId}/");
         return app.Ui.Render<SyritecCascadingBlazoredModal>(p => p.AddChildContent<QuickGrapherLayout>(l => l.Add(x => x.Body, b =>

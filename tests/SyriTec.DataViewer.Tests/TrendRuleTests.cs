@@ -148,6 +148,32 @@ public class TrendRuleTests
     }
 
     [Fact]
+    public async Task HoverOnARealtimeSeriesShowsItsValue()
+    {
+        await using var app = await TestApp.Start();
+        var id = app.Seed(s =>
+        {
+            var c = TrendSeed.Controller(s, "C-100");
+            TrendSeed.Plot(s, DataPageType.TrendData, "Pump", "Pulse plot", "Pulse");
+            return c.Id;
+        });
+        var page = await QuickGrapher<Trends>(app, id);
+        page.WaitForElement("graph-plotter img[src^='data:image/png']", Wait);
+        var source = page.FindComponent<GraphActions>().Instance.DataSource;
+        page.WaitForAssertion(() => Assert.True(source.Initialised && !source.IsLoading), Wait);
+        var graph = page.Find(".graph-selector");
+        var selection = page.FindComponent<SelectableGraph>().Instance.GraphSelectState;
+
+        graph.PointerEnter(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
+        graph.PointerMove(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
+        page.WaitForAssertion(() =>
+        {
+            var point = (RealtimeDataPoint)source.GetPoint(source.SeriesIds.Single(), selection.StartDate!.Value);
+            Assert.Equal(Enumerable.Repeat($"{point.Value:F2}", 3), page.FindAll("graph-values parameter min, graph-values parameter mean, graph-values parameter max").Select(e => e.TextContent.Trim()));
+        }, Wait);
+    }
+
+    [Fact]
     public void SelectionEndsAreOrderedAndADragStartsOver()
     {
         var state = new GraphSelectState();

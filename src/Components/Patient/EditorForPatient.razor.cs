@@ -42,7 +42,7 @@ public partial class EditorForPatient
 	/// only happens when staff confirm; declining returns early so the old practice and date both
 	/// stay.
 	/// </summary>
-	protected async void PracticeChanged(PracticeSummaryModel practice)
+	protected async Task PracticeChanged(PracticeSummaryModel practice)
 	{
 		if (Value.ImplantDate != null)
 		{

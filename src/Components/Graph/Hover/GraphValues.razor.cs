@@ -106,7 +106,8 @@ public class GraphValues : ComponentBase, IDisposable {
                     new TrendDataPoint() {
                         Min = (point as RealtimeDataPoint)!.Value,
                         Max = (point as RealtimeDataPoint)!.Value,
-                        Mean = (point as RealtimeDataPoint)!.Value
+                        Mean = (point as RealtimeDataPoint)!.Value,
+                        Weight = 1
                     };
             } else {
                 // A real range aggregates all points in the range into one TrendDataPoint.

@@ -56,7 +56,8 @@ internal static class DateInput
     public static void Render(RenderTreeBuilder builder, ComponentBase owner, string element, string css, string id, bool withDate, bool withTime,
         DateTime? value, bool disabled, Func<DateTime?, Task> changed)
     {
-        withDate |= !withTime;
+        if (!withDate && !withTime)
+            withDate = withTime = true;
         var (type, format) = withDate && withTime ? ("datetime-local", "yyyy-MM-ddTHH:mm") : withDate ? ("date", "yyyy-MM-dd") : ("time", "HH:mm");
         builder.OpenElement(0, element);
         builder.AddAttribute(1, "class", css);
