@@ -98,14 +98,13 @@ public class TrendRuleTests
         Expect(1435, 2870);
     }
 
-    [Fact]
-    public async Task HoverShowsValuesAndASelectedSpanIsZoomedInto()
+    /// <summary>The trends page of a plot of <paramref name="series"/>, loaded, with the pointer over the graph.</summary>
+    private static async Task<(IRenderedComponent<Web.UI.Components.BreezerOverrides.SyritecCascadingBlazoredModal>, GraphDataSource, GraphSelectState)> Hover(TestApp app, string series)
     {
-        await using var app = await TestApp.Start();
         var id = app.Seed(s =>
         {
             var c = TrendSeed.Controller(s, "C-100");
-            TrendSeed.Plot(s, DataPageType.TrendData, "Pump", "Flow plot", "Flow");
+            TrendSeed.Plot(s, DataPageType.TrendData, "Pump", $"{series} plot", series);
             return c.Id;
         });
         var page = await QuickGrapher<Trends>(app, id);
@@ -113,11 +112,19 @@ public class TrendRuleTests
         var source = page.FindComponent<GraphActions>().Instance.DataSource;
         page.WaitForAssertion(() => Assert.True(source.Initialised && !source.IsLoading), Wait);
         var graph = page.Find(".graph-selector");
-        var selection = page.FindComponent<SelectableGraph>().Instance.GraphSelectState;
-
-        // Hovering shows the values of the point under the pointer, to the plot series' precision.
         graph.PointerEnter(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
         graph.PointerMove(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
+        return (page, source, page.FindComponent<SelectableGraph>().Instance.GraphSelectState);
+    }
+
+    [Fact]
+    public async Task HoverShowsValuesAndASelectedSpanIsZoomedInto()
+    {
+        await using var app = await TestApp.Start();
+        var (page, source, selection) = await Hover(app, "Flow");
+        var graph = page.Find(".graph-selector");
+
+        // Hovering shows the values of the point under the pointer, to the plot series' precision.
         page.WaitForAssertion(() =>
         {
             var point = (TrendDataPoint)source.GetPoint(source.SeriesIds.Single(), selection.StartDate!.Value);
@@ -151,21 +158,7 @@ public class TrendRuleTests
     public async Task HoverOnARealtimeSeriesShowsItsValue()
     {
         await using var app = await TestApp.Start();
-        var id = app.Seed(s =>
-        {
-            var c = TrendSeed.Controller(s, "C-100");
-            TrendSeed.Plot(s, DataPageType.TrendData, "Pump", "Pulse plot", "Pulse");
-            return c.Id;
-        });
-        var page = await QuickGrapher<Trends>(app, id);
-        page.WaitForElement("graph-plotter img[src^='data:image/png']", Wait);
-        var source = page.FindComponent<GraphActions>().Instance.DataSource;
-        page.WaitForAssertion(() => Assert.True(source.Initialised && !source.IsLoading), Wait);
-        var graph = page.Find(".graph-selector");
-        var selection = page.FindComponent<SelectableGraph>().Instance.GraphSelectState;
-
-        graph.PointerEnter(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
-        graph.PointerMove(new PointerEventArgs { OffsetX = 500, OffsetY = 100 });
+        var (page, source, selection) = await Hover(app, "Pulse");
         page.WaitForAssertion(() =>
         {
             var point = (RealtimeDataPoint)source.GetPoint(source.SeriesIds.Single(), selection.StartDate!.Value);
