@@ -1,7 +1,5 @@
 using SyriTec.DataViewer.Web.Shared.Models;
 using Breezer.Web.UI.AutoPages.DisplayPage;
-using Breezer.Web.UI.AutoPages.ListPage;
-using SyriTec.DataViewer.Web.Shared.Models.Controllers;
 using Breezer.Web.UI.Components.Forms.DisplayFor;
 using Breezer.Web.UI.Services.DataSource;
 using Breezer.Web.ApiClient.ControllerCalls;
@@ -28,8 +26,8 @@ public class AutoPracticeDisplayPage : AutoEntityModelDisplayPage<PracticeDispla
 	protected override string AutoPageIdentifier => "Practice";
 
 	/// <summary>
-	/// Custom layout: the title is the practice name, and the body lists the practice's users and
-	/// controllers instead of its fields.
+	/// Custom layout: the title is the practice name, and the body lists the practice's users
+	/// instead of its fields.
 	/// </summary>
 	protected override void BuildRenderTree(RenderTreeBuilder __builder) {
 		__builder.OpenComponent<CascadingDisplayState<PracticeDisplayModel>>(0);
@@ -62,18 +60,6 @@ public class AutoPracticeDisplayPage : AutoEntityModelDisplayPage<PracticeDispla
 				// Filters the user list to this practice; it is rendered only once the model, and
 				// so its Id, is available.
 				__builder2.AddAttribute(16, "DefaultPracticeId", RuntimeHelpers.TypeCheck<Guid?>(dataSource.ModelToDisplay.Id));
-				__builder2.CloseComponent();
-				// The controllers currently allocated to the practice, with their own row actions.
-				__builder2.OpenComponent<CascadingListState<ControllerListModel, ControllerFilterModel>>(17);
-				__builder2.AddAttribute(18, "Filter", new ControllerFilterModel { Practice = new PracticeSummaryModel { Id = dataSource.ModelToDisplay.Id } });
-				__builder2.AddAttribute(19, "ChildContent", (RenderFragment<PageableListDataSource<ControllerListModel, ControllerFilterModel>>)(_ => list => {
-					list.AddMarkupContent(20, "<header><h3>Controllers</h3></header>");
-					list.OpenComponent<ListItems<ControllerListModel>>(21);
-					list.AddAttribute(22, "ViewType", ListItemMode.Row);
-					list.CloseComponent();
-					list.OpenComponent<ListPaginator>(23);
-					list.CloseComponent();
-				}));
 				__builder2.CloseComponent();
 			}
 			__builder2.CloseElement();

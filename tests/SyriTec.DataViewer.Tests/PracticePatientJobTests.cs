@@ -99,7 +99,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J9_PracticeDisplayShowsItsOwnUsersAndControllers()
+    public async Task J9_PracticeDisplayShowsItsOwnUsers()
     {
         await using var app = await TestApp.Start();
         var practice = app.Seed(s =>
@@ -108,19 +108,13 @@ public class PracticePatientJobTests
             var other = s.Practices.Add(new PracticeRow { Name = "Hill Surgery" });
             s.Users.Add(new UserRow { Email = "pat@harbour.example", FirstName = "Pat", LastName = "Partner", PracticeId = p.Id });
             s.Users.Add(new UserRow { Email = "hal@hill.example", FirstName = "Hal", LastName = "Hill", PracticeId = other.Id });
-            var moved = s.Controllers.Add(new ControllerRow { SerialNumber = "C-MOVED" });
-            s.Allocate(moved.Id, p.Id);
-            s.Allocate(moved.Id, other.Id);
-            s.Allocate(s.Controllers.Add(new ControllerRow { SerialNumber = "C-OURS" }).Id, p.Id);
             return p;
         });
         var page = app.Ui.Render<AutoPracticeDisplayPage>(p => p.Add(x => x.Id, practice.Id));
 
         page.WaitForAssertion(() => Assert.Contains("pat@harbour.example", page.Markup), Wait);
-        page.WaitForAssertion(() => Assert.Contains("C-OURS", page.Markup), Wait);
         Assert.Equal("Harbour Clinic", page.Find("h1").TextContent);
         Assert.DoesNotContain("hal@hill.example", page.Markup);
-        Assert.DoesNotContain("C-MOVED", page.Markup);
         page.WaitForAssertion(() => Assert.Subset(page.FindAll("button").Select(b => b.TextContent.Trim()).ToHashSet(), new HashSet<string> { "Edit", "Invite" }), Wait);
     }
 

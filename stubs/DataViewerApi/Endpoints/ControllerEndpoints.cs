@@ -11,8 +11,7 @@ public static class ControllerEndpoints
     {
         var g = api.MapGroup("Controller");
         g.MapSelections(c => Visible(c).Select(c.S.ControllerModel), "SerialNumber");
-        g.MapList<ControllerListModel, ControllerFilterModel>(c => Visible(c)
-            .Where(r => c.Q<ControllerFilterModel>("filter")?.Practice is not { } p || c.S.PracticeOfController(r.Id) == p.Id).Select(r => new ControllerListModel
+        g.MapList<ControllerListModel, ControllerFilterModel>(c => Visible(c).Select(r => new ControllerListModel
         {
             Id = r.Id, SerialNumber = r.SerialNumber,
             AssignedPatient = c.S.PatientOfController(r.Id) is { } p ? c.S.PatientSummary(p) : null,
