@@ -25,6 +25,10 @@ public class ReportRuleTests
     private static string Modal(Bunit.IRenderedComponent<Web.UI.Components.BreezerOverrides.SyritecCascadingBlazoredModal> host) =>
         Regex.Replace(host.Find(".blazored-modal").TextContent, @"\s+", " ");
 
+    /// <summary>The create dialog's end: its date and time inputs.</summary>
+    private static string End(Bunit.IRenderedComponent<Web.UI.Components.BreezerOverrides.SyritecCascadingBlazoredModal> host) =>
+        host.Find(".blazored-modal input[type=date]").GetAttribute("value") + " " + host.Find(".blazored-modal input[type=time]").GetAttribute("value");
+
     [Fact]
     public async Task CreateDialogNeedsAPatientWithAControllerOrAControllerAndAnEndAfterItsFirstData()
     {
@@ -57,17 +61,16 @@ public class ReportRuleTests
         await using var app = await TestApp.Start();
         SeedReport(app);
         var host = OpenReportPage(app);
-        string End() => host.Find(".blazored-modal input[type=date]").GetAttribute("value") + " " + host.Find(".blazored-modal input[type=time]").GetAttribute("value");
 
         Pick(host, ".blazored-modal", "P-42");
         // The last data is 2 Mar 23:00 UTC; the practice zone (Sydney) is taken over from the controller.
-        host.WaitForAssertion(() => Assert.Equal("2025-03-03 10:00", End()), Wait);
+        host.WaitForAssertion(() => Assert.Equal("2025-03-03 10:00", End(host)), Wait);
         Assert.Contains("Australia/Sydney", Text(host, ".blazored-modal .time-zone-selector"));
         host.Find(".blazored-modal editor-for-report-duration select").Change("Week1");
-        Assert.Equal("2025-03-03 10:00", End());
+        Assert.Equal("2025-03-03 10:00", End(host));
 
         Pick(host, ".blazored-modal .time-zone-selector", "UTC");
-        host.WaitForAssertion(() => Assert.Equal("2025-03-02 23:00", End()), Wait);
+        host.WaitForAssertion(() => Assert.Equal("2025-03-02 23:00", End(host)), Wait);
         host.Find(".blazored-modal form").Submit();
         host.WaitForAssertion(() => Assert.Contains("11:00 PM 23 Feb 2025 to 11:00 PM 2 Mar 2025", Text(host, "report-configuration")), Wait);
     }
@@ -79,11 +82,10 @@ public class ReportRuleTests
         var seeded = SeedReport(app);
         app.Seed(s => s.Practices.Find(seeded.Practice)!.TimeZoneId = "America/Chicago");
         var host = OpenReportPage(app);
-        string End() => host.Find(".blazored-modal input[type=date]").GetAttribute("value") + " " + host.Find(".blazored-modal input[type=time]").GetAttribute("value");
 
         Pick(host, ".blazored-modal", "P-42");
         // The last data is 2 Mar 23:00 UTC, 17:00 in Chicago (UTC-6).
-        host.WaitForAssertion(() => Assert.Equal("2025-03-02 17:00", End()), Wait);
+        host.WaitForAssertion(() => Assert.Equal("2025-03-02 17:00", End(host)), Wait);
         Assert.Contains("America/Chicago", Text(host, ".blazored-modal .time-zone-selector"));
         host.Find(".blazored-modal form").Submit();
         host.WaitForAssertion(() => Assert.Contains("05:00 PM 1 Mar 2025 to 05:00 PM 2 Mar 2025", Text(host, "report-configuration")), Wait);

@@ -12,6 +12,7 @@ using SyriTec.DataViewer.Web.UI.Components.Graph;
 using SyriTec.DataViewer.Web.UI.Pages;
 using SyriTec.DataViewer.Web.UI.Pages.Controller.QuickGrapher;
 using SyriTec.DataViewer.Web.UI.Services;
+using static SyriTec.DataViewer.Tests.DeviceJobTests;
 
 namespace SyriTec.DataViewer.Tests;
 
@@ -243,9 +244,6 @@ public class TrendJobTests
                     new Microsoft.AspNetCore.Components.RenderTree.EventFieldInfo { ComponentId = -1 }, new MouseEventArgs(), true);
             Assert.NotEmpty(page.FindAll(".blazored-modal form"));
         }, Wait);
-
-    internal static void Click<T>(IRenderedComponent<T> page, string text) where T : IComponent =>
-        page.WaitForAssertion(() => page.FindAll("button").First(b => b.TextContent.Trim() == text).Click(), Wait);
 }
 
 /// <summary>What the trend tests upload and configure.</summary>

@@ -11,6 +11,7 @@ using SyriTec.DataViewer.Web.UI.Components.Graph;
 using SyriTec.DataViewer.Web.UI.Pages.Controller.QuickGrapher;
 using SyriTec.DataViewer.Web.UI.Utilities;
 using static SyriTec.DataViewer.Tests.TrendJobTests;
+using static SyriTec.DataViewer.Tests.DeviceJobTests;
 
 namespace SyriTec.DataViewer.Tests;
 
