@@ -46,7 +46,7 @@ public class PracticeUserListItemActionProvider : BasePracticeUserListItemAction
         // Inserted at index 1 to sit directly after Display. If the filtered list is empty,
         // Insert(1) throws. This can run alongside a kept base Update, which leaves two Update
         // entries.
-        if (userModel.Permissions.CanEditInternalStaff)
+        if (userModel.Permissions.CanEditPracticeUsers)
         {
             // Edit User Action
             actions.Insert(1, new UIAction<ListItemModelActionContext<PracticeUserModel>>

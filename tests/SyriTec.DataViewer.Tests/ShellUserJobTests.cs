@@ -169,6 +169,16 @@ public class ShellUserJobTests
     }
 
     [Fact]
+    public async Task J32_PracticeAdminIsOfferedUpdateOnTheirPracticesUsers()
+    {
+        await using var app = await StartAs(UserKind.PracticeAdmin);
+        var practiceId = app.Seed(s => s.FindUser("sam@practice.example")!.PracticeId!.Value);
+        var page = app.Ui.Render<AutoPracticeDisplayPage>(p => p.Add(x => x.Id, practiceId));
+
+        page.WaitForAssertion(() => Assert.Contains("Update", page.FindAll("list-item button").Select(b => b.GetAttribute("aria-label"))), Wait);
+    }
+
+    [Fact]
     public async Task J33_PracticeUserInviteNeedsAPracticeThenCreatesTheUser()
     {
         await using var app = await TestApp.Start();
