@@ -82,9 +82,9 @@ public class AlarmEventList : ComponentBase
 
             foreach (var priority in Enum.GetValues<AlarmPriority>().Distinct())
             {
-                // Users outside Syritec get no toggle for the Internal priority; this
-                // dereferences _userContext, which must be loaded by then.
-                if (priority == AlarmPriority.Internal && !_userContext.IsSyritecUser)
+                // Users outside Syritec get no toggle for the Internal priority; it also stays
+                // hidden until _userContext has loaded.
+                if (priority == AlarmPriority.Internal && _userContext?.IsSyritecUser != true)
                     continue;
 
                 headerBuilder.OpenComponent<ToggleButton>(6);
