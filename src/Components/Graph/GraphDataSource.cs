@@ -24,6 +24,7 @@ public class GraphDataSource : DataSource
     [Inject] public required IBulkDataProvider _bulkDataProvider { private get; init; }
     [Inject] public required IDateRangeProvider _dataRangeProvider { private get; init; }
     protected GraphDataState _state = new GraphDataState();
+    private int _loadVersion;
     public IReadOnlyDictionary<Guid, BulkDataResult> DataBySeriesId => _state.DataBySeriesId;
     public AlarmPlotDataResult? AlarmPlotDataResult => _state.AlarmPlotDataResult;
     /// <summary>
@@ -122,6 +123,7 @@ public class GraphDataSource : DataSource
 	private async Task LoadAllSeriesData()
 	{
         IsLoading = true;
+        var loadVersion = ++_loadVersion;
         // Recorded before the await so the request and later staleness checks use the same range.
         _state.DateRange = DateRange;
         var result = await _bulkDataProvider.GetMultiplePlotData(new MultiSeriesDataFilter()
@@ -131,6 +133,10 @@ public class GraphDataSource : DataSource
             StartDate = _state.Start,
             EndDate = _state.End,
         });
+        if (loadVersion != _loadVersion)
+        {
+            return;
+        }
         _state.DataBySeriesId = result.SeriesBulkData.ToDictionary(d => d.SeriesId, d => d).AsReadOnly();
         _state.DataRangesBySeriesId = result.SeriesBulkData.ToDictionary(d => d.SeriesId, d => CalculatePointDataRanges(d)).AsReadOnly();
         _state.AlarmPlotDataResult = result.AlarmPlotData;
