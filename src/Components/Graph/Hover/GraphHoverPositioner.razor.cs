@@ -53,6 +53,7 @@ public class GraphHoverPositioner : ComponentBase, IDisposable {
 	}
 
 	protected override void BuildRenderTree(RenderTreeBuilder builder) {
+		var style = Style;
 		builder.OpenComponent<CascadingValue<HoverDrawSide>>(0);
 		builder.AddAttribute(1, "Value", DrawSide);
 		builder.AddAttribute(2, "ChildContent", (RenderFragment)(childBuilder => {
@@ -62,7 +63,7 @@ public class GraphHoverPositioner : ComponentBase, IDisposable {
 			childBuilder.OpenElement(6, "div");
 			childBuilder.AddAttribute(7, "class", "hover-positioner");
 			childBuilder.AddAttribute(8, "visible", Visible);
-			childBuilder.AddAttribute(9, "style", Style);
+			childBuilder.AddAttribute(9, "style", style);
 			childBuilder.AddElementReferenceCapture(10, value => element = value);
 			childBuilder.AddContent(11, ChildContent);
 			childBuilder.CloseElement();
@@ -89,7 +90,7 @@ public class GraphHoverPositioner : ComponentBase, IDisposable {
 		// Position doesn't fit, position in center of graph at top
 		if (overflowRight && overflowLeft) {
 			var left = containingRect.Width / 2 - elementRect.Width / 2;
-			return $"left: {left}px; top: -{padding}px;";
+			return FormattableString.Invariant($"left: {left}px; top: -{padding}px;");
 		}
 		
 
@@ -103,7 +104,7 @@ public class GraphHoverPositioner : ComponentBase, IDisposable {
 			pos = overflowLeft ? rightSide : leftSide;
 		}
 		
-		return $"left: {pos}px;";
+		return FormattableString.Invariant($"left: {pos}px;");
 	}
 
 	/// <summary>
