@@ -82,7 +82,7 @@ namespace SyriTec.DataViewer.Web.UI.Components.Graph.Legend
         {
             List<IPlotLegendModel> plotLegendList = new();
             plotLegendList.AddRange(_priorities
-                .Where(o => _userContextModel.IsSyritecUser || o != AlarmPriority.OutOfRange)
+                .Where(o => _userContextModel?.IsSyritecUser == true || o != AlarmPriority.OutOfRange)
                 .Select(priority => new AlarmPriorityLegendModel
                 {
                     Priority = priority,
