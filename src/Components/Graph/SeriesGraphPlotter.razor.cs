@@ -84,7 +84,9 @@ public class SeriesGraphPlotter : BaseGraphPlotter
 		if (this.previousPlot == Plot && this.previousIsMobile == this.IsMobile)
 			return;
 
-		// This is a union, so series already visible stay visible when the plot changes.
+		// This is a union, so series already visible stay visible when only the layout changes.
+		if (this.previousPlot != Plot)
+			this.visibleSeries.Clear();
 		this.visibleSeries.UnionWith(Plot.PlotSeries.Where(s => s.IsSelectedByDefault));
 
 		// On the first pass the plot control does not exist yet, so initialisation is left to the
