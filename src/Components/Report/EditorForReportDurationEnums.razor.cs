@@ -60,7 +60,7 @@ namespace SyriTec.DataViewer.Web.UI.Components.Report
                 childBuilder.OpenComponent<EditorForEnum<ReportDuration>>(9);
                 childBuilder.AddAttribute(10, "Value", ReportTimeFrame.ReportDuration);
                 childBuilder.AddAttribute(11, "DisplayType", EnumFieldDisplayType.Dropdown);
-                childBuilder.AddAttribute(12, "ValueChanged", EventCallback.Factory.Create<ReportDuration>(this, OnReportDurationChanged));
+                childBuilder.AddAttribute(12, "ValueChanged", EventCallback.Factory.Create<ReportDuration>(this, value => { OnReportDurationChanged(value); return ReportTimeFrameChanged.InvokeAsync(ReportTimeFrame); }));
                 childBuilder.CloseComponent();
             }));
             builder.CloseComponent();
@@ -68,7 +68,7 @@ namespace SyriTec.DataViewer.Web.UI.Components.Report
             builder.OpenComponent<EditorForEnum<ReportDateRangeType>>(13);
             builder.AddAttribute(14, "DisplayType", EnumFieldDisplayType.Buttons);
             builder.AddAttribute(15, "Value", ReportTimeFrame.ReportDateRangeType);
-            builder.AddAttribute(16, "ValueChanged", EventCallback.Factory.Create<ReportDateRangeType>(this, OnReportDateRangeTypeChanged));
+            builder.AddAttribute(16, "ValueChanged", EventCallback.Factory.Create<ReportDateRangeType>(this, value => { OnReportDateRangeTypeChanged(value); return ReportTimeFrameChanged.InvokeAsync(ReportTimeFrame); }));
             builder.CloseComponent();
 
             builder.CloseElement();
@@ -116,7 +116,7 @@ namespace SyriTec.DataViewer.Web.UI.Components.Report
                 childBuilder.AddAttribute(5, "WithTime", !withDate);
                 childBuilder.AddAttribute(6, "Disabled", disabled);
                 childBuilder.AddAttribute(7, "Value", value);
-                childBuilder.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, setValue));
+                childBuilder.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, newValue => { setValue(newValue); return ReportTimeFrameChanged.InvokeAsync(ReportTimeFrame); }));
                 childBuilder.AddAttribute(9, "ValueExpression", valueExpression);
                 childBuilder.CloseComponent();
             }));
