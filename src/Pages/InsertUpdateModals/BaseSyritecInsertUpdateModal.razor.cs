@@ -49,11 +49,16 @@ namespace SyriTec.DataViewer.Web.UI.Pages.InsertUpdateModals
 			// Re-renders before the await so the editor swaps the form for the spinner while the
 			// save runs.
 			this.StateHasChanged();
-            await OnValidSubmit();
-            // Not reached if OnValidSubmit throws, so _loading then stays true and later submits
-            // are ignored.
-            _loading = false;
-			this.StateHasChanged();
+            try
+            {
+                await OnValidSubmit();
+            }
+            finally
+            {
+                // Runs even if OnValidSubmit throws, so the form comes back and can be submitted again.
+                _loading = false;
+                this.StateHasChanged();
+            }
         }
 
 		protected override void BuildRenderTree(RenderTreeBuilder builder)
