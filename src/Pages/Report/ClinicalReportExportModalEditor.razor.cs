@@ -241,10 +241,16 @@ public class ClinicalReportExportModalEditor : ComponentBase, IDisposable
     /// </summary>
     private void OnTimeZoneChanged(object? sender, EventArgs e)
     {
-        // The EditContext built in OnInitializedAsync still wraps the model it was given, not this
-        // new instance.
+        // The EditContext is rebuilt below so it wraps this new instance rather than the old one.
         _editModel = _editModel.ToTimeZone(CascadingReportTimeZoneState.TimeZone, CascadingReportTimeZoneState.PreviousTimeZone);
         _editModel.ReportTimeZoneState = CascadingReportTimeZoneState.ReportTimeZoneState;
+        if (editContext != null)
+        {
+            editContext.OnValidationRequested -= HandleValidationRequested;
+        }
+        editContext = new EditContext(_editModel);
+        editContext.OnValidationRequested += HandleValidationRequested;
+        messageStore = new ValidationMessageStore(editContext);
         StateHasChanged();
     }
 
@@ -306,25 +312,31 @@ public class ClinicalReportExportModalEditor : ComponentBase, IDisposable
         _loading = true;
         StateHasChanged();
 
-        // One create model is mapped once and reused; only StartAt and EndAt change per timeframe,
-        // so each Export must consume it before the next pass overwrites them.
-        ClinicalReportExportCreateModel createModel = await _breezerMapper.Map<ClinicalReportExportEditModel, ClinicalReportExportCreateModel>(_editModel, "");
-        foreach (ReportTimeframeEditModel timeframe in _editModel.Timeframes)
+        try
         {
-            // Start is moved from the report zone to UTC; the end is then the start plus the
-            // duration, so a 1-day duration starting 00:00 at UTC+2 gives 22:00 to 22:00 the next
-            // day in UTC.
-            createModel.StartAt = timeframe.StartAt.ToTimeZone(DateTimeZone.Utc, _editModel.ReportTimeZoneState.TimeZone);
-            createModel.EndAt = createModel.StartAt + timeframe.ReportDuration.ToTimeSpan();
-            DocumentDataModel document = await _exporter.Export(createModel);
-            await _downloadHelper.TriggerDownload(document);
-        }
+            // One create model is mapped once and reused; only StartAt and EndAt change per timeframe,
+            // so each Export must consume it before the next pass overwrites them.
+            ClinicalReportExportCreateModel createModel = await _breezerMapper.Map<ClinicalReportExportEditModel, ClinicalReportExportCreateModel>(_editModel, "");
+            foreach (ReportTimeframeEditModel timeframe in _editModel.Timeframes)
+            {
+                // Start is moved from the report zone to UTC; the end is then the start plus the
+                // duration, so a 1-day duration starting 00:00 at UTC+2 gives 22:00 to 22:00 the next
+                // day in UTC.
+                createModel.StartAt = timeframe.StartAt.ToTimeZone(DateTimeZone.Utc, _editModel.ReportTimeZoneState.TimeZone);
+                createModel.EndAt = createModel.StartAt + timeframe.ReportDuration.ToTimeSpan();
+                DocumentDataModel document = await _exporter.Export(createModel);
+                await _downloadHelper.TriggerDownload(document);
+            }
 
-        // Closed only after every download has been triggered; if an export throws, the modal
-        // stays open with _loading still true.
-        await ModalInstance.CloseAsync();
-        _loading = false;
-        StateHasChanged();
+            // Closed only after every download has been triggered; if an export throws, the modal
+            // stays open and _loading is reset below.
+            await ModalInstance.CloseAsync();
+        }
+        finally
+        {
+            _loading = false;
+            StateHasChanged();
+        }
     }
     
     bool _loading = false;
