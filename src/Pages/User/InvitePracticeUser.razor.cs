@@ -100,12 +100,17 @@ public partial class InvitePracticeUser : BaseInvitePage<PracticeUserInviteEditM
 		_loading = true;
 		StateHasChanged();
 
-		// The invite service takes PracticeUserInviteModel, not the form's edit model, so the
-		// mapping must finish before the send.
-		var inviteModel = await _mapper.Map<PracticeUserInviteEditModel, PracticeUserInviteModel>(InviteModel, "");
-		await _userInviteService.InvitePracticeUser(inviteModel);
-
-		_loading = false;
-		StateHasChanged();
+		try
+		{
+			// The invite service takes PracticeUserInviteModel, not the form's edit model, so the
+			// mapping must finish before the send.
+			var inviteModel = await _mapper.Map<PracticeUserInviteEditModel, PracticeUserInviteModel>(InviteModel, "");
+			await _userInviteService.InvitePracticeUser(inviteModel);
+		}
+		finally
+		{
+			_loading = false;
+			StateHasChanged();
+		}
 	}
 }
