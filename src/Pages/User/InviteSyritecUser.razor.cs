@@ -68,9 +68,14 @@ public partial class InviteSyritecUser :BaseInvitePage<UserInviteModel>
 		// Renders the spinner before the await, so the user sees it while the service call runs.
 		StateHasChanged();
 
-		await _userInviteService.InviteSyritecUser(InviteModel);
-
-		_loading = false;
-		StateHasChanged();
+		try
+		{
+			await _userInviteService.InviteSyritecUser(InviteModel);
+		}
+		finally
+		{
+			_loading = false;
+			StateHasChanged();
+		}
 	}
 }
