@@ -57,6 +57,8 @@ namespace SyriTec.DataViewer.Web.UI.Utilities
             {
                 await UnregisterElement(element);
             }
+
+            selfReference.Dispose();
         }
     }
 }
