@@ -85,15 +85,15 @@ public class SelectableGraph : BlazorPlot, IDisposable
         {
             if (left)
             {
-                return $"left: 0; width: {position}px";
+                return FormattableString.Invariant($"left: 0; width: {position}px");
             }
             else
             {
-                return $"right: 0; left: {position}px";
+                return FormattableString.Invariant($"right: 0; left: {position}px");
             }
         }
 
-        return $"left: {position}px;";
+        return FormattableString.Invariant($"left: {position}px;");
     }
 
     private string OverlayStyles
@@ -104,7 +104,7 @@ public class SelectableGraph : BlazorPlot, IDisposable
             // area only after at least one render.
             PixelPadding dataRect = this.Plot.RenderManager.LastRender.Padding;
             // The right edge is pulled in by 2 px compared with the padding.
-            return $"left: {dataRect.Left}px; top: {dataRect.Top}px; right:{(dataRect.Right - 2)}px; bottom: {dataRect.Bottom}px;";
+            return FormattableString.Invariant($"left: {dataRect.Left}px; top: {dataRect.Top}px; right:{(dataRect.Right - 2)}px; bottom: {dataRect.Bottom}px;");
         }
     }
 
@@ -155,7 +155,7 @@ public class SelectableGraph : BlazorPlot, IDisposable
             builder.AddMarkupContent(23, "\r\n            ");
             builder.OpenElement(24, "time");
             builder.AddAttribute(25, "class", "first");
-            builder.AddAttribute(26, "style", $"left:{_state.MinPosition}px");
+            builder.AddAttribute(26, "style", FormattableString.Invariant($"left:{_state.MinPosition}px"));
             builder.AddContent(28, FormatDateTime(_state.StartDate));
             builder.CloseElement();
         }
@@ -169,7 +169,7 @@ public class SelectableGraph : BlazorPlot, IDisposable
             builder.AddMarkupContent(33, "\r\n            ");
             builder.OpenElement(34, "time");
             builder.AddAttribute(35, "class", "last");
-            builder.AddAttribute(36, "style", $"left:{_state.MaxPosition}px");
+            builder.AddAttribute(36, "style", FormattableString.Invariant($"left:{_state.MaxPosition}px"));
             builder.AddContent(38, FormatDateTime(_state.EndDate));
             builder.CloseElement();
         }
@@ -184,7 +184,7 @@ public class SelectableGraph : BlazorPlot, IDisposable
         {
             builder.OpenElement(41, "div");
             builder.AddAttribute(42, "class", "zoom-button");
-            builder.AddAttribute(43, "style", $"left:{_state.CenterPosition}px;");
+            builder.AddAttribute(43, "style", FormattableString.Invariant($"left:{_state.CenterPosition}px;"));
             // Stops pointer presses on the button from reaching the chart, so a click does not
             // start a new selection.
             builder.AddEventPreventDefaultAttribute(44, "onpointerup", true);

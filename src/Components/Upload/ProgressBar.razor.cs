@@ -12,8 +12,8 @@ public class ProgressBar : ComponentBase
     [Parameter, EditorRequired] public int TotalCount { get; set; }
     [Parameter] public bool UseAsBackground { get; set; }
 
-    private string SuccessStyle => $"width: {100.0f * SuccessCount / TotalCount}%";
-    private string ErrorStyle => $"width: {100.0f * ErrorCount / TotalCount}%";
+    private string SuccessStyle => FormattableString.Invariant($"width: {100.0f * SuccessCount / TotalCount}%");
+    private string ErrorStyle => FormattableString.Invariant($"width: {100.0f * ErrorCount / TotalCount}%");
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
