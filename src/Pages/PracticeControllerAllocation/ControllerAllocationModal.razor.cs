@@ -132,17 +132,23 @@ public class ControllerAllocationModal : ComponentBase
 			return;
 		}
 
-		var confirmed = await ConfirmSubmit();
-		// On confirmation, the modal closes with true. On refusal, the form is shown again for
-		// editing.
-		if (confirmed)
+		try
 		{
-			await _controllerAllocationApiClient.AllocateControllerToPractice(_parameters);
-			await Modal.CloseAsync(ModalResult.Ok<bool>(true));
+			var confirmed = await ConfirmSubmit();
+			// On confirmation, the modal closes with true. On refusal, the form is shown again for
+			// editing.
+			if (confirmed)
+			{
+				await _controllerAllocationApiClient.AllocateControllerToPractice(_parameters);
+				await Modal.CloseAsync(ModalResult.Ok<bool>(true));
+			}
 		}
-
-		_loading = false;
-		StateHasChanged();
+		finally
+		{
+			// Also reset when the allocation throws, so the form comes back and can be submitted again.
+			_loading = false;
+			StateHasChanged();
+		}
 	}
 
 	/// <summary>
