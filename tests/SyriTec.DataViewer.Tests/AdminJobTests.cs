@@ -12,13 +12,13 @@ using SyriTec.DataViewer.Web.UI.Pages.Admin.Logs;
 
 namespace SyriTec.DataViewer.Tests;
 
-/// <summary>The admin configuration pages under /syritec/settings/ (J36–J44), each a list with its dialogs.</summary>
+/// <summary>The admin configuration pages under /syritec/settings/, each a list with its dialogs.</summary>
 public class AdminJobTests
 {
     internal static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
     [Fact]
-    public async Task J36_ReportParameterIsCreatedForAPickedSeries()
+    public async Task ReportParameterIsCreatedForAPickedSeries()
     {
         await using var app = await TestApp.Start();
         app.Seed(s => s.DataSeries.Add(new DataSeriesRow { Name = "Heart Rate", DisplayName = "Heart Rate", ShortName = "HR", Units = "bpm" }));
@@ -35,7 +35,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J37_ReportSettingIsCreatedForAPickedSettingMapping()
+    public async Task ReportSettingIsCreatedForAPickedSettingMapping()
     {
         await using var app = await TestApp.Start();
         app.Seed(s => s.SettingMappings.Add(new SettingMappingRow { SettingName = "PumpSpeed", DisplayName = "Pump Speed" }));
@@ -52,7 +52,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J38_ReportPlotIsInsertedWithTheSeriesAddedInItsList()
+    public async Task ReportPlotIsInsertedWithTheSeriesAddedInItsList()
     {
         await using var app = await TestApp.Start();
         app.Seed(s => s.DataSeries.Add(new DataSeriesRow { Name = "Flow", DisplayName = "Flow", ShortName = "F" }));
@@ -76,7 +76,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J39_ReportAlarmIsCreatedForAPickedAlarmMapping()
+    public async Task ReportAlarmIsCreatedForAPickedAlarmMapping()
     {
         await using var app = await TestApp.Start();
         app.Seed(s => s.AlarmMappings.Add(new AlarmMappingRow { Code = 12, Index = 1, GenericName = "Low Flow" }));
@@ -91,7 +91,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J40_UploadedSeriesIsListedAndItsDisplayIsEdited()
+    public async Task UploadedSeriesIsListedAndItsDisplayIsEdited()
     {
         await using var app = await TestApp.Start();
         await Admin.Upload(app, "trend/day1.csv", "Timestamp,Heart Rate\n2025-03-01T10:00:00Z,80\n");
@@ -111,7 +111,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J41_UnitIsCreatedAndRenamed()
+    public async Task UnitIsCreatedAndRenamed()
     {
         await using var app = await TestApp.Start();
         var page = Admin.Render<UnitsConfigPage>(app);
@@ -129,7 +129,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J42_SettingMappingIsCreatedAndUpdated()
+    public async Task SettingMappingIsCreatedAndUpdated()
     {
         await using var app = await TestApp.Start();
         var page = Admin.Render<SettingsMappingListPage>(app);
@@ -148,7 +148,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J43_AlarmMappingIsCreatedWithItsPriority()
+    public async Task AlarmMappingIsCreatedWithItsPriority()
     {
         await using var app = await TestApp.Start();
         var page = Admin.Render<AlarmMappingListPage>(app);
@@ -166,7 +166,7 @@ public class AdminJobTests
     }
 
     [Fact]
-    public async Task J44_BadUploadIsLoggedListedAndDisplayed()
+    public async Task BadUploadIsLoggedListedAndDisplayed()
     {
         await using var app = await TestApp.Start();
         await Admin.Upload(app, "trend/bad.csv", "Time,Heart Rate\nx,1\n");

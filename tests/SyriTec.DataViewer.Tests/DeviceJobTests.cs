@@ -12,7 +12,7 @@ using SyriTec.DataViewer.Web.UI.Services;
 
 namespace SyriTec.DataViewer.Tests;
 
-/// <summary>The controller, pump, upload, delete and raw-download jobs (J5, J14–J16, J18, J19, Pump pages).</summary>
+/// <summary>The controller, pump, upload, delete and raw-download jobs.</summary>
 public class DeviceJobTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);

@@ -11,13 +11,13 @@ using Microsoft.AspNetCore.Components;
 
 namespace SyriTec.DataViewer.Tests;
 
-/// <summary>Practices, patients and controller allocation (J7–J13, J17), as a signed-in user works them.</summary>
+/// <summary>Practices, patients and controller allocation, as a signed-in user works them.</summary>
 public class PracticePatientJobTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
     [Fact]
-    public async Task J7_PracticeListSearchesAndDeletesAfterConfirmingButNotAPracticeInUse()
+    public async Task PracticeListSearchesAndDeletesAfterConfirmingButNotAPracticeInUse()
     {
         await using var app = await TestApp.Start();
         var (unused, inUse) = app.Seed(s =>
@@ -45,7 +45,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J7_PracticeListPagesAndOrdersByName()
+    public async Task PracticeListPagesAndOrdersByName()
     {
         await using var app = await TestApp.Start();
         app.Seed(s => Enumerable.Range(1, 23).Select(i => s.Practices.Add(new PracticeRow { Name = $"Clinic {24 - i:00}" })).ToList());
@@ -60,7 +60,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J8_PracticeIsCreatedWithItsTimeZoneAndNeedsAName()
+    public async Task PracticeIsCreatedWithItsTimeZoneAndNeedsAName()
     {
         await using var app = await TestApp.Start();
         var page = Page<AutoPracticeListPage>(app);
@@ -83,7 +83,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J8_PracticeIsRenamedFromItsRow()
+    public async Task PracticeIsRenamedFromItsRow()
     {
         await using var app = await TestApp.Start();
         var practice = app.Seed(s => s.Practices.Add(new PracticeRow { Name = "Old Name", TimeZoneId = "Europe/London" }));
@@ -99,7 +99,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J9_PracticeDisplayShowsItsOwnUsers()
+    public async Task PracticeDisplayShowsItsOwnUsers()
     {
         await using var app = await TestApp.Start();
         var practice = app.Seed(s =>
@@ -119,7 +119,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J10_PatientListShowsPracticeAndController()
+    public async Task PatientListShowsPracticeAndController()
     {
         await using var app = await TestApp.Start();
         app.Seed(s =>
@@ -137,7 +137,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J11_PatientCreatedWithAnAllocatedControllerAfterTheConflictIsConfirmed()
+    public async Task PatientCreatedWithAnAllocatedControllerAfterTheConflictIsConfirmed()
     {
         await using var app = await TestApp.Start();
         var (controller, holder, newPractice) = app.Seed(s =>
@@ -170,7 +170,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J11_DecliningTheConflictSavesNothing()
+    public async Task DecliningTheConflictSavesNothing()
     {
         await using var app = await TestApp.Start();
         app.Seed(s =>
@@ -199,7 +199,7 @@ public class PracticePatientJobTests
     [InlineData(true, true, "The controller S-1 is currently assigned to  patient X and practice 'Hill'. Completing this action will cause them to lose access.")]
     [InlineData(true, false, "The controller S-1 is currently assigned to  patient X. Completing this action will cause them to lose access.")]
     [InlineData(false, true, "The controller S-1 is currently assigned to  practice 'Hill'. Completing this action will cause them to lose access.")]
-    public void J11_ConflictMessageNamesWhoLosesAccess(bool patient, bool practice, string expected)
+    public void ConflictMessageNamesWhoLosesAccess(bool patient, bool practice, string expected)
     {
         var conflict = new ControllerAllocationConflictResultModel
         {
@@ -212,7 +212,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J12_PatientEditSavesTheChangedIdentifier()
+    public async Task PatientEditSavesTheChangedIdentifier()
     {
         await using var app = await TestApp.Start();
         var patient = app.Seed(s =>
@@ -239,7 +239,7 @@ public class PracticePatientJobTests
     [Theory]
     [InlineData(true, "05 Mar 2024")]
     [InlineData(false, "Unassigned")]
-    public async Task J13_PatientDisplayShowsPracticeControllerAndImplantDate(bool implanted, string shown)
+    public async Task PatientDisplayShowsPracticeControllerAndImplantDate(bool implanted, string shown)
     {
         await using var app = await TestApp.Start();
         var patient = app.Seed(s =>
@@ -257,7 +257,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J17_AllocatingToAnotherPracticeAsksFirstThenMovesTheController()
+    public async Task AllocatingToAnotherPracticeAsksFirstThenMovesTheController()
     {
         await using var app = await TestApp.Start();
         var (controller, target) = app.Seed(s =>
@@ -282,7 +282,7 @@ public class PracticePatientJobTests
     }
 
     [Fact]
-    public async Task J17_AllocatingToTheSamePracticeChangesNothing()
+    public async Task AllocatingToTheSamePracticeChangesNothing()
     {
         await using var app = await TestApp.Start();
         app.Seed(s =>

@@ -11,7 +11,7 @@ using SyriTec.DataViewer.Web.UI.Services;
 
 namespace SyriTec.DataViewer.Tests;
 
-/// <summary>The clinical report jobs: open (J20), create (J21), view (J22), time zone (J6), export (J23).</summary>
+/// <summary>The clinical report jobs: open, create, view, time zone, export.</summary>
 public class ReportJobTests
 {
     public static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);

@@ -12,7 +12,7 @@ using static SyriTec.DataViewer.Tests.PracticePatientJobTests;
 
 namespace SyriTec.DataViewer.Tests;
 
-/// <summary>The shell, account, profile, theme, staff and practice users and invites (J1–J4, J29–J35), and what a practice user may do.</summary>
+/// <summary>The shell, account, profile, theme, staff and practice users and invites, and what a practice user may do.</summary>
 public class ShellUserJobTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
@@ -21,7 +21,7 @@ public class ShellUserJobTests
     [InlineData(UserKind.StaffAdmin, "Clinical Reports|Patients|Practices|Controllers")]
     [InlineData(UserKind.PracticeAdmin, "Clinical Reports|Patients|Controllers")]
     [InlineData(UserKind.PracticeUploadOnly, "")]
-    public async Task J1_NavLinksFollowTheUsersFlags(UserKind kind, string links)
+    public async Task NavLinksFollowTheUsersFlags(UserKind kind, string links)
     {
         await using var app = await StartAs(kind);
         var layout = Layout(app);
@@ -33,7 +33,7 @@ public class ShellUserJobTests
     [Theory]
     [InlineData(UserKind.StaffRegular, "My Profile|SyriTec Settings")]
     [InlineData(UserKind.PracticeRegular, "My Profile")]
-    public async Task J2_AccountWidgetOffersProfileSettingsForStaffAndSignsOut(UserKind kind, string links)
+    public async Task AccountWidgetOffersProfileSettingsForStaffAndSignsOut(UserKind kind, string links)
     {
         await using var app = await StartAs(kind);
         var layout = Layout(app);
@@ -50,7 +50,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J3_ProfileSaveStoresTheDetailsAndRefreshesTheUserContext()
+    public async Task ProfileSaveStoresTheDetailsAndRefreshesTheUserContext()
     {
         await using var app = await TestApp.Start();
         var layout = Layout(app, b => { b.OpenComponent<UserProfilePage>(0); b.CloseComponent(); });
@@ -70,7 +70,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J4_ThemeToggleIsKeptInTheBrowserAndSetsTheBodyClass()
+    public async Task ThemeToggleIsKeptInTheBrowserAndSetsTheBodyClass()
     {
         await using var app = await TestApp.Start();
         var layout = Layout(app, b => { b.OpenComponent<ThemeToggle>(0); b.CloseComponent(); });
@@ -84,7 +84,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J29_StaffListIsOrderedByLastNameAndDeletesAfterConfirming()
+    public async Task StaffListIsOrderedByLastNameAndDeletesAfterConfirming()
     {
         await using var app = await TestApp.Start();
         var zed = app.Seed(s =>
@@ -107,7 +107,7 @@ public class ShellUserJobTests
     [InlineData(true, false, true)]
     [InlineData(false, false, false)]
     [InlineData(false, true, true)]
-    public async Task J30_StaffDisplayOffersEditToAdminsAndToTheUserThemself(bool admin, bool own, bool offered)
+    public async Task StaffDisplayOffersEditToAdminsAndToTheUserThemself(bool admin, bool own, bool offered)
     {
         await using var app = await TestApp.Start("sam@syritec.local");
         var shown = app.Seed(s =>
@@ -122,7 +122,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J31_StaffInviteChecksTheEmailThenCreatesTheUserAndMailsThem()
+    public async Task StaffInviteChecksTheEmailThenCreatesTheUserAndMailsThem()
     {
         await using var app = await TestApp.Start();
         var page = Page<SyritecUserListPage>(app);
@@ -143,7 +143,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J32_PracticeUsersAreFilteredByPracticeAndKeywords()
+    public async Task PracticeUsersAreFilteredByPracticeAndKeywords()
     {
         await using var app = await TestApp.Start();
         app.Seed(s =>
@@ -169,7 +169,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J32_PracticeAdminIsOfferedUpdateOnTheirPracticesUsers()
+    public async Task PracticeAdminIsOfferedUpdateOnTheirPracticesUsers()
     {
         await using var app = await StartAs(UserKind.PracticeAdmin);
         var practiceId = app.Seed(s => s.FindUser("sam@practice.example")!.PracticeId!.Value);
@@ -179,7 +179,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J33_PracticeUserInviteNeedsAPracticeThenCreatesTheUser()
+    public async Task PracticeUserInviteNeedsAPracticeThenCreatesTheUser()
     {
         await using var app = await TestApp.Start();
         var practice = app.Seed(s => s.Practices.Add(new PracticeRow { Name = "Harbour Clinic" }));
@@ -202,7 +202,7 @@ public class ShellUserJobTests
     }
 
     [Fact]
-    public async Task J34_UpdateUserModalSavesNamesAndRole()
+    public async Task UpdateUserModalSavesNamesAndRole()
     {
         await using var app = await TestApp.Start();
         var sam = app.Seed(s => s.Users.Add(new UserRow { Email = "sam@syritec.local", FirstName = "Sam", LastName = "Staff", IsStaff = true }));
@@ -222,7 +222,7 @@ public class ShellUserJobTests
     [InlineData(UserKind.PracticeAdmin, false, true)]
     [InlineData(UserKind.PracticeRegular, false, false)]
     [InlineData(UserKind.PracticeRegular, true, true)]
-    public async Task J35_PracticeUserDisplayOffersEditByFlagOrOwnRecord(UserKind kind, bool own, bool offered)
+    public async Task PracticeUserDisplayOffersEditByFlagOrOwnRecord(UserKind kind, bool own, bool offered)
     {
         await using var app = await StartAs(kind);
         var shown = app.Seed(s =>

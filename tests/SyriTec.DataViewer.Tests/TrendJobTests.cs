@@ -16,7 +16,7 @@ using static SyriTec.DataViewer.Tests.DeviceJobTests;
 
 namespace SyriTec.DataViewer.Tests;
 
-/// <summary>QuickGrapher (J24–J28) and the DataPage, DataPlot, DataPlotSeries and Event pages.</summary>
+/// <summary>QuickGrapher and the DataPage, DataPlot, DataPlotSeries and Event pages.</summary>
 public class TrendJobTests
 {
     internal static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
@@ -207,7 +207,7 @@ public class TrendJobTests
 
     /// <summary>
     /// Renders <typeparamref name="TPage"/> for the controller (at /QuickGrapher/{id}/) inside the QuickGrapher layout,
-    /// in the modal host, with the controller picked as J24 leaves it (unless not <paramref name="picked"/>: the address opened directly).
+    /// in the modal host, with the controller picked as its controller picker leaves it (unless not <paramref name="picked"/>: the address opened directly).
     /// </summary>
     internal static async Task<IRenderedComponent<SyritecCascadingBlazoredModal>> QuickGrapher<TPage>(TestApp app, Guid controllerId, bool picked = true) where TPage : IComponent
     {
