@@ -59,7 +59,7 @@ public class AutoControllerDisplayPage : AutoEntityModelDisplayPage<ControllerMo
 				__builder2.AddAttribute(11, "Model", RuntimeHelpers.TypeCheck<ControllerModel>(dataSource.ModelToDisplay));
 				// Passes the refresh delegate so actions can update the history without reloading
 				// the whole page.
-				__builder2.AddAttribute(12, "OnRefresh", (object)new Func<Task>(RefreshAllocationList));
+				__builder2.AddAttribute(12, "OnRefresh", new Func<Task>(RefreshAllocationList));
 				__builder2.CloseComponent();
 			}
 			__builder2.CloseElement();

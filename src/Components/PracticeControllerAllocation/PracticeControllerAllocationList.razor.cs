@@ -61,7 +61,7 @@ public class PracticeControllerAllocationList : ComponentBase
 			{
 				content.OpenComponent<PracticeControllerAllocationListActions>(13);
 				content.AddAttribute(14, "DefaultController", DefaultController);
-				content.AddAttribute(15, "OnRefresh", (object)OnRefresh);
+				content.AddAttribute(15, "OnRefresh", OnRefresh);
 				content.CloseComponent();
 			}
 			content.CloseElement();

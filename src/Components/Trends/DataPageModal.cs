@@ -37,7 +37,7 @@ public class DataPageModal : ComponentBase
     {
         __builder.OpenElement(0, "data-page-modal");
         __builder.OpenComponent<EditForm>(1);
-        __builder.AddAttribute(2, "Model", (object)DataPageUpdateModel);
+        __builder.AddAttribute(2, "Model", DataPageUpdateModel);
         // Saving runs only once the FluentValidation validator in the form has passed.
         __builder.AddAttribute(3, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, AddOrUpdateDataPage));
         __builder.AddAttribute(4, "ChildContent", (RenderFragment<EditContext>)((context) => (__builder2) => {

@@ -75,9 +75,9 @@ public class UploadTypeProgress : ComponentBase
         builder.CloseElement();
         builder.AddMarkupContent(23, "\r\n        ");
         builder.OpenComponent<ProgressBar>(24);
-        builder.AddAttribute(25, nameof(ProgressBar.SuccessCount), (object)FileTypeUpload.UploadSuccessCount);
-        builder.AddAttribute(26, nameof(ProgressBar.ErrorCount), (object)FileTypeUpload.UploadErrorCount);
-        builder.AddAttribute(27, nameof(ProgressBar.TotalCount), (object)FileTypeUpload.TotalFileCount);
+        builder.AddAttribute(25, nameof(ProgressBar.SuccessCount), FileTypeUpload.UploadSuccessCount);
+        builder.AddAttribute(26, nameof(ProgressBar.ErrorCount), FileTypeUpload.UploadErrorCount);
+        builder.AddAttribute(27, nameof(ProgressBar.TotalCount), FileTypeUpload.TotalFileCount);
         builder.CloseComponent();
         builder.CloseElement();
         builder.AddMarkupContent(28, "\r\n    ");

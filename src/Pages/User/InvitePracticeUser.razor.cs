@@ -50,25 +50,25 @@ public partial class InvitePracticeUser : BaseInvitePage<PracticeUserInviteEditM
 		else
 		{
 			__builder.OpenComponent<EditForm>(3);
-			__builder.AddAttribute(4, "Model", (object) InviteModel);
-			__builder.AddAttribute(5, "OnValidSubmit", (object)EventCallback.Factory.Create<EditContext>((object)this, OnValidSubmit));
+			__builder.AddAttribute(4, "Model", InviteModel);
+			__builder.AddAttribute(5, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, OnValidSubmit));
 			__builder.AddAttribute(6, "ChildContent", (RenderFragment<EditContext>)((EditContext context) => (RenderFragment) delegate (RenderTreeBuilder __builder2)
 			{
 				__builder2.OpenComponent<Blazored.FluentValidation.FluentValidationValidator>(7);
 				// Passes the page's own validator explicitly.
-				__builder2.AddAttribute(8, "Validator", (object)(FluentValidation.IValidator)validator);
+				__builder2.AddAttribute(8, "Validator", validator);
 				__builder2.CloseComponent();
 				if (AllowEditPractice)
 				{
 					__builder2.OpenComponent<El.FormField>(9);
-					__builder2.AddAttribute(10, "Label", (object)"Practice");
+					__builder2.AddAttribute(10, "Label", "Practice");
 					__builder2.AddAttribute(11, "ChildContent", (RenderFragment)(__builder3 =>
 					{
 						// Binds the picker to InviteModel.Practice; the message beneath shows
 						// validator errors for that property.
 						__builder3.OpenComponent<EditorFor<SM.PracticeSummaryModel>>(12);
 						__builder3.AddAttribute(13, "Value", InviteModel.Practice);
-						__builder3.AddAttribute(14, "ValueChanged", EventCallback.Factory.Create<SM.PracticeSummaryModel>((object)this, EventCallback.Factory.CreateInferred<SM.PracticeSummaryModel>((object)this, __value => InviteModel.Practice = __value, InviteModel.Practice)));
+						__builder3.AddAttribute(14, "ValueChanged", EventCallback.Factory.Create<SM.PracticeSummaryModel>(this, EventCallback.Factory.CreateInferred<SM.PracticeSummaryModel>(this, __value => InviteModel.Practice = __value, InviteModel.Practice)));
 						__builder3.AddAttribute(15, "ValueExpression", (Expression<Func<SM.PracticeSummaryModel>>)(() => InviteModel.Practice));
 						__builder3.CloseComponent();
 						__builder3.AddMarkupContent(16, "\r\n\t\t\t\t\t");
@@ -80,7 +80,7 @@ public partial class InvitePracticeUser : BaseInvitePage<PracticeUserInviteEditM
 				}
 				__builder2.OpenComponent<InviteModelBaseEditor<PracticeUserInviteEditModel>>(19);
 				__builder2.AddAttribute(20, "Value", InviteModel);
-				__builder2.AddAttribute(21, "ValueChanged", EventCallback.Factory.Create<PracticeUserInviteEditModel>((object)this, EventCallback.Factory.CreateInferred<PracticeUserInviteEditModel>((object)this, __value => InviteModel = __value, InviteModel)));
+				__builder2.AddAttribute(21, "ValueChanged", EventCallback.Factory.Create<PracticeUserInviteEditModel>(this, EventCallback.Factory.CreateInferred<PracticeUserInviteEditModel>(this, __value => InviteModel = __value, InviteModel)));
 				__builder2.AddAttribute(22, "ValueExpression", (Expression<Func<PracticeUserInviteEditModel>>)(() => InviteModel));
 				__builder2.CloseComponent();
 				__builder2.AddMarkupContent(23, "\r\n\r\n\t\t\t");

@@ -36,10 +36,10 @@ public partial class InviteSyritecUser :BaseInvitePage<UserInviteModel>
 		else
 		{
 			__builder.OpenComponent<EditForm>(3);
-			__builder.AddAttribute(4, "Model", (object)InviteModel);
+			__builder.AddAttribute(4, "Model", InviteModel);
 			// The callback fires only after the FluentValidation validator inside the form accepts
 			// the model.
-			__builder.AddAttribute(5, "OnValidSubmit", (object)EventCallback.Factory.Create<EditContext>((object)this, OnValidSubmit));
+			__builder.AddAttribute(5, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, OnValidSubmit));
 			__builder.AddAttribute(6, "ChildContent", (RenderFragment<EditContext>)((EditContext context) => (RenderFragment)delegate (RenderTreeBuilder __builder2)
 			{
 				__builder2.OpenComponent<Blazored.FluentValidation.FluentValidationValidator>(7);
@@ -49,7 +49,7 @@ public partial class InviteSyritecUser :BaseInvitePage<UserInviteModel>
 				// writes it back to this page.
 				__builder2.OpenComponent<InviteModelBaseEditor<UserInviteModel>>(9);
 				__builder2.AddAttribute(10, "Value", InviteModel);
-				__builder2.AddAttribute(11, "ValueChanged", EventCallback.Factory.Create<UserInviteModel>((object)this, EventCallback.Factory.CreateInferred<UserInviteModel>((object)this, __value => InviteModel = __value, InviteModel)));
+				__builder2.AddAttribute(11, "ValueChanged", EventCallback.Factory.Create<UserInviteModel>(this, EventCallback.Factory.CreateInferred<UserInviteModel>(this, __value => InviteModel = __value, InviteModel)));
 				__builder2.AddAttribute(12, "ValueExpression", (Expression<Func<UserInviteModel>>)(() => InviteModel));
 				__builder2.CloseComponent();
 				__builder2.AddMarkupContent(13, "\r\n\t\t\t");
