@@ -27,10 +27,10 @@ namespace SyriTec.DataViewer.Web.UI.ActionProviders
         public IConfirmationPromptService ConfirmationPromptService { protected get; init; }
         public override async Task<List<UIAction<ListItemModelActionContext<DataSeriesListModel>>>> GetActions(ListItemModelActionContext<DataSeriesListModel> context)
         {
-            var context2 = await _userContextModelProvider.GetAsync();
+            var userContext = await _userContextModelProvider.GetAsync();
             List<UIAction<ListItemModelActionContext<DataSeriesListModel>>> actions = new List<UIAction<ListItemModelActionContext<DataSeriesListModel>>>();
 
-            if(context2.Permissions.CanEditReportConfiguration)
+            if(userContext.Permissions.CanEditReportConfiguration)
             {
                 actions.Add(new UIAction<ListItemModelActionContext<DataSeriesListModel>>
                 {
