@@ -47,9 +47,10 @@ public class ReportRuleTests
         host.WaitForAssertion(() => Assert.Contains("Controller must be selected.", Modal(host)), Wait);
         Pick(host, ".blazored-modal", "C-1001");
         host.WaitForAssertion(() => Assert.Equal("2025-03-03", host.Find(".blazored-modal input[type=date]").GetAttribute("value")), Wait);
-        host.FindAll(".blazored-modal editor-for-enum button").Single(b => b.TextContent == "Maximum Available").Click();
-        host.Find(".blazored-modal input[type=date]").Change("2025-02-27");
-        host.Find(".blazored-modal form").Submit();
+        // The dialog renders once more when the controller's zones have loaded: each step is made again on a re-rendered dialog.
+        host.WaitForAssertion(() => host.FindAll(".blazored-modal editor-for-enum button").Single(b => b.TextContent == "Maximum Available").Click(), Wait);
+        host.WaitForAssertion(() => host.Find(".blazored-modal input[type=date]").Change("2025-02-27"), Wait);
+        host.WaitForAssertion(() => host.Find(".blazored-modal form").Submit(), Wait);
         // The first data is 1 Mar 00:00 UTC, 11:00 in the practice's zone.
         host.WaitForAssertion(() => Assert.Matches("No controller data exists before 0?3/0?1/2025 11:00", Modal(host)), Wait);
         Assert.Empty(host.FindAll("clinical-report"));
