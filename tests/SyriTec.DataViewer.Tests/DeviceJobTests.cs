@@ -177,8 +177,8 @@ public class DeviceJobTests
         Assert.Contains("Australia/Sydney", host.Find(".blazored-modal").TextContent);
         Assert.Equal("2025-03-03T23:00", host.FindAll("input[type=datetime-local]")[1].GetAttribute("value"));
         // The times typed are the times sent: from 02:00 leaves out the 01:00 row, to 22:00 the next day's 23:00 one.
-        host.FindAll("input[type=datetime-local]")[0].Change("2025-03-02T02:00");
-        host.FindAll("input[type=datetime-local]")[1].Change("2025-03-02T22:00");
+        await host.FindAll("input[type=datetime-local]")[0].ChangeAsync("2025-03-02T02:00");
+        await host.FindAll("input[type=datetime-local]")[1].ChangeAsync("2025-03-02T22:00");
         host.Find(".blazored-modal form").Submit();
 
         var navigation = app.Ui.Services.GetRequiredService<NavigationManager>();
